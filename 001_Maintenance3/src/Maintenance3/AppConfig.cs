@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace Maintenance3
@@ -15,11 +16,21 @@ namespace Maintenance3
 		
 		static Dictionary<string, string> dict = new Dictionary<string, string>();
 
+		/// <summary>
+		/// The property file in the user's application data folder.
+		/// </summary>
+		static string FilePath
+		{
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Maintenance3", "Maintenance3.properties"); }
+		}
+
 		public void Save()
 		{
 			// Builds "(key=value)" pairs joined without separators, e.g. (a=1)(b=2).
 			var enumData = dict.Select(x => "(" + x.Key + "=" + x.Value + ")");
 			var catedData = string.Join("", enumData.ToArray());
+			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+			File.WriteAllText(FilePath, catedData);
 		}
 		public bool PropertiesHasKey(string key)
 		{
@@ -27,7 +38,7 @@ namespace Maintenance3
 				return dict.ContainsKey(key);
 			else
 			{
-				string data = null;
+				string data = File.Exists(FilePath) ? File.ReadAllText(FilePath) : null;
 				if(String.IsNullOrEmpty(data))
 					return false;
 				else

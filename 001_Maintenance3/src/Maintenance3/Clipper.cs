@@ -128,6 +128,11 @@ namespace Maintenance3
         /// </summary>
         private ObservableCollection<Information> error1;
         private ObservableCollection<Information> error2;
+
+        /// <summary>
+        /// 型番
+        /// </summary>
+        private string modelName;
         #endregion
 
         #region コンストラクタ
@@ -216,6 +221,31 @@ namespace Maintenance3
         }
 
         #region プロパティ
+
+        /// <summary>
+        /// インク情報。派生クラスがインクの位置と名前を登録する。
+        /// </summary>
+        public ObservableCollection<InkInfo> InkInfos { get; } = new ObservableCollection<InkInfo>();
+
+        /// <summary>
+        /// プリセットごとの吐出チェック設定レンジ。派生クラスが登録する。
+        /// </summary>
+        public ObservableCollection<CISSettingRange> NozzleCheckSettingRange { get; } = new ObservableCollection<CISSettingRange>();
+
+        /// <summary>
+        /// 型番
+        /// </summary>
+        public string ModelName
+        {
+            get
+            {
+                return this.modelName;
+            }
+            set
+            {
+                SetProperty(ref this.modelName, value);
+            }
+        }
 
         /// <summary>
         /// 給紙装置
@@ -382,7 +412,7 @@ namespace Maintenance3
         /// Settings can be opened only for a registered printer that is not offline and has at
         /// least one paper whose name is non-empty.
         /// </summary>
-        public bool CanSetting
+        public virtual bool CanSetting
         {
             get
             {

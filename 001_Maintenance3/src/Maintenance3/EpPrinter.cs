@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using PRIVARA.OrderController.PrinterInterface.Modules;
 
 namespace Maintenance3
 {

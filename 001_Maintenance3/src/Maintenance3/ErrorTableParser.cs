@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using MIVOLIX.Global.Dialog;
 using PSMSDK.PSMSDKWrapper.Define;
 
 namespace Maintenance3

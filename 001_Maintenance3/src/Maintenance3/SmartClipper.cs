@@ -18,9 +18,6 @@ namespace Maintenance3
         /// </summary>
         public SmartClipper()
         {
-            // The single roll entry is the one CanSetting checks for a non-empty Name.
-            Papers.Add(new MediaInfo() { SourceType = Define.PSM_PAPERSOURCE_TYPE.PSM_PAPERSOURCE_ROLL });
-
             // 色情報生成
            InkInfos.Add(new InkInfo((int)MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_BK, "Black"));
             // The colour order differs from Otsu; ID carries the position, so list order alone

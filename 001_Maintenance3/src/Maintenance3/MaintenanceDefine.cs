@@ -1,0 +1,68 @@
+namespace Maintenance3
+{
+    /// <summary>
+    /// Nozzle-check presets of SmartClipper, kept in CISSetting.PresetID. OFF to HIGHQUALITY carry
+    /// the values of the SDK's PSM_AUTONOZZLECHECK_MODE_TYPE; FACTORYRESET and CUSTOM exist only on
+    /// this side.
+    /// </summary>
+    public enum MNT_AUTONOZZLECHECK_MODE_TYPE
+    {
+        MNT_AUTONOZZLECHECK_MODE_OFF = 0,           // オフ
+        MNT_AUTONOZZLECHECK_MODE_PAPERSAVE = 1,     // 用紙節約
+        MNT_AUTONOZZLECHECK_MODE_STD = 2,           // 標準
+        MNT_AUTONOZZLECHECK_MODE_HIGHQUALITY = 3,   // 高画質
+        MNT_AUTONOZZLECHECK_MODE_FACTORYRESET = 4,  // 出荷設定
+        MNT_AUTONOZZLECHECK_MODE_CUSTOM = 5,        // カスタム
+    }
+
+    /// <summary>
+    /// Ink positions, kept in InkInfo.ID. Each value is the ink's slot in
+    /// PSM_INFO_INKCARTRIDGE.InkRemainingAmount plus one (PSM_INK_ID + 1), the ID that
+    /// InkIconConverter turns into the ink's icon; the _3_ names are the same slots as Otsu names
+    /// them.
+    /// </summary>
+    public enum MNT_CLEANING_COLOR_POSITION
+    {
+        MNT_COLORINDEX_Y = 1,
+        MNT_COLORINDEX_LC = 2,
+        MNT_COLORINDEX_C = 3,
+        MNT_COLORINDEX_LM = 4,
+        MNT_COLORINDEX_BK = 5,
+        MNT_COLORINDEX_M = 6,
+        MNT_COLORINDEX_3_Y = 1,
+        MNT_COLORINDEX_3_LC = 2,
+        MNT_COLORINDEX_3_C = 3,
+        MNT_COLORINDEX_3_LM = 4,
+        MNT_COLORINDEX_3_BK = 5,
+        MNT_COLORINDEX_3_M = 6,
+    }
+
+    /// <summary>
+    /// Choices of the nozzle check's cleaning count (CISSetting.Param4, the SDK's unCleaningCount).
+    /// </summary>
+    public enum MNT_RSCTYPE
+    {
+        PSMRSC_UNKNOWN = 0,
+        PSMRSC_1R_4 = 1,
+        PSMRSC_2R_4 = 2,
+        PSMRSC_4R_4 = 4,
+    }
+
+    /// <summary>
+    /// The SDK notice that ProgressDlg waits for after its job, if any.
+    /// </summary>
+    public enum CALLBACK_TYPE
+    {
+        NONE,
+        PSM_PRINTERCHANGEDINFO,
+    }
+
+    /// <summary>
+    /// MainWindow's printer list: icons (dataList) or a table (dataGrid).
+    /// </summary>
+    public enum enumViewMode
+    {
+        IconView,
+        ListView,
+    }
+}
