@@ -23,7 +23,7 @@ namespace BaseLibrary.Common
       return true;
     }
 
-    protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+    public void OnPropertyChanged([CallerMemberName] string propertyName = null)
     {
       PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
