@@ -6,7 +6,7 @@ using System.Linq;
 using System.Xml.Linq;
 namespace CustomMediaTool3
 {
-	public class PList : Dictionary<string, object>, ICloneable
+	public class PList : Dictionary<string, dynamic>, ICloneable
 	{
 		public PList()
 		{
