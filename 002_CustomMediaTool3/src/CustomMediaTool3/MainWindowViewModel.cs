@@ -919,9 +919,7 @@ namespace CustomMediaTool3
 
             var index = this.AllMedias.IndexOf(media);
 
-            // An index of -1, meaning the current item is not in the list, passes this check and
-            // would move item -1.
-            if ((index + 1) >= this.AllMedias.Count)
+            if (index < 0 || (index + 1) >= this.AllMedias.Count)
             {
                 return;
             }
@@ -1124,8 +1122,6 @@ namespace CustomMediaTool3
                 return false;
             }
 
-            string lang = Thread.CurrentThread.CurrentUICulture.Parent.Name;
-
             string workdir = Path.GetDirectoryName(srcpath);
 
 
@@ -1210,6 +1206,7 @@ namespace CustomMediaTool3
                 // The name language is chosen in order: the UI culture's parent, then the app
                 // culture with '-' changed to '_', then "en". If none of these keys is present,
                 // the indexer below is reached with a missing key.
+                string lang = Thread.CurrentThread.CurrentUICulture.Parent.Name;
                 if (!medianame.ContainsKey(lang))
                 {
                     lang = App.Current.Culture.Name;

@@ -169,7 +169,7 @@ namespace CustomMediaTool3
             set
             {
                 SetProperty(ref iccProfilePath, value);
-                OnPropertyChanged("IccProfile");
+                OnPropertyChanged("IccProfileName");
             }
         }
         public bool IsUserEdit

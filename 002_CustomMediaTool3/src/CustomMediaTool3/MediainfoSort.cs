@@ -26,7 +26,7 @@ namespace CustomMediaTool3
             }
             else
             {
-                return ((x <= y) ? 0 : 1);
+                return x.CompareTo(y);
             }
         }
     }
