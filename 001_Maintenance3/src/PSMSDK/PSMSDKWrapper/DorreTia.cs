@@ -664,6 +664,7 @@ namespace PSMSDK.PSMSDKWrapper
             PSM_PAPERSOURCE_ROLL = 541,
             PSM_PAPERSOURCE_ASF = 258,
             PSM_PAPERSOURCE_MANUAL = 273,
+            PSM_PAPERSOURCE_XY = 274,
         }
 
         /// <summary>
