@@ -36,7 +36,8 @@ namespace PSMSDK.PSMSDKWrapper
             public string Firmware = "1.00";
             public DateTime Installed = DateTime.Now;
             public PSM_STATUS Status = PSM_STATUS.PSM_STATUS_STANDBY;
-            public int[] Ink = new int[] { 100, 90, 80, 70, 60, 15, 0, 0 };
+            // Indexed by PSM_INK_ID; light magenta is already low.
+            public int[] Ink = new int[] { 100, 90, 80, 10, 70, 60, 0, 0 };
             public int MaintenanceTank = 100;
             public uint TotalPrints;
             public List<PSM_INFO_PAPERSOURCE> Sources = new List<PSM_INFO_PAPERSOURCE>();
@@ -122,6 +123,8 @@ namespace PSMSDK.PSMSDKWrapper
         static Printer CreatePrinter(string name, int number)
         {
             Printer p = new Printer() { Name = name, Serial = "SIM" + number.ToString("D6") };
+            // The printer warned when its light magenta ran low.
+            p.ErrorHistory.Add(new PSM_INFO_ERROR() { szErrorCode = EVENT_INK_LOW.ToString(), stDate = ToDate(p.Installed) });
             p.Sources.Add(new PSM_INFO_PAPERSOURCE() { ePaperSource = PSM_PAPERSOURCE_TYPE.PSM_PAPERSOURCE_ROLL, bPaperRemain = true, nPaperRemain = 500, nPaperType = 0, nPaperSize = 0, nPaperWidth = (int)PSM_PAPERWIDTH.PSM_PAPERWIDTH_6INCH, nPaperLength = 0, Reserve = new byte[32] });
             p.Settings[typeof(PSM_BUZZERINFO)] = new PSM_BUZZERINFO() { Buzzer = PSM_BUZZER.PSM_BUZZER_ON_VOL1 };
             p.Settings[typeof(PSM_ENERGYSAVINGINFO)] = new PSM_ENERGYSAVINGINFO() { SleepTime = 15 };
