@@ -410,6 +410,11 @@ namespace Maintenance3
             }
         }
 
+        private void rdoViewMode_Checked(object sender, RoutedEventArgs e)
+        {
+            this.ViewMode = (sender == this.rdoListView) ? enumViewMode.ListView : enumViewMode.IconView;
+        }
+
         private void btnEnv_Click(object sender, RoutedEventArgs e)
         {
             SettingDlg dlg = new SettingDlg();
@@ -423,7 +428,7 @@ namespace Maintenance3
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
             // Only left Shift with F5 reloads the printer information.
-            if (e.Key == Key.F5 && Keyboard.GetKeyStates(Key.LeftShift) == KeyStates.Down)
+            if (e.Key == Key.F5 && Keyboard.IsKeyDown(Key.LeftShift))
             {
                 this.Model.RefleshPrinterInfo();
             }

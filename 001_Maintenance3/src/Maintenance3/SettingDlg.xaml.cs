@@ -7,8 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows;
 
-using MIVOLIX.Global.Dialog;
-
 namespace Maintenance3
 {
 	/// <summary>
@@ -69,6 +67,8 @@ namespace Maintenance3
 				this.txtAppVer.Text = "Ver." + fvi.ProductVersion;
 			}
 
+			// The combo box starts on the printer selected in the main window.
+			this.CurrentPrinter = Model.SelectedPrinter.FirstOrDefault();
 			// The window is its own DataContext, so the XAML can bind to Processing and the other
 			// properties here.
 			this.DataContext = this;
@@ -124,6 +124,34 @@ namespace Maintenance3
 		}
 
 		#region GetStatusSheet
+		/// <summary>
+		/// Asks for the PDF's path and starts the status sheet on the printer chosen in the combo
+		/// box. The PDF is written when the printer reports the sheet done
+		/// (MaintenanceCompletedHandler).
+		/// </summary>
+		private void BtnGetStatutSheet_Click(object sender, RoutedEventArgs e)
+		{
+			if(CurrentPrinter == null || Processing) return;
+			SaveFile.Date = DateTime.Now;
+			var fileName = ModeName + "_" + SaveFile.Date.ToString("yyyyMMdd_HHmm") + ".pdf";
+			var selected = App.Current.SelectSaveFile(
+					Properties.Resources.Str_Msg_PrinterReady,
+					Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),
+					Properties.Resources.Str_Com_PdfFilter,
+					fileName
+					);
+			if(String.IsNullOrEmpty(selected)) return;
+			SaveFile.Path = selected;
+
+			Processing = true;
+			var err = PSMSDK.PSMSDKWrapper.SLDSeries.PSMSDKController.Instance.MaintenancePrinter<object>(
+				CurrentPrinter.Handle, PSMSDK.PSMSDKWrapper.Define.PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_STATUSSHEET);
+			if(err != PSMSDK.PSMSDKWrapper.Define.PSMERROR.PSMERROR_NO_ERROR) {
+				Processing = false;
+				MessageBox.Show(Properties.Resources.Str_Msg_ErrorProcess, App.AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+			}
+		}
+
 		/// <summary>
 		/// The receiver reports every maintenance completion. Events for unknown printer handles or
 		/// other maintenance IDs return early and leave Processing unchanged.
@@ -188,7 +216,6 @@ namespace Maintenance3
 				// The permissions below apply through the owner password. Printing stays allowed,
 				// but with PermitFullQualityPrint off it is limited to low quality.
 				security.OwnerPassword = "<OWNER_PASSWORD>"; // User Password 使わないので、owner password にのみ設定
-				security.PermitAccessibilityExtractContent = false;
 				security.PermitAnnotations = false;
 				security.PermitAssembleDocument = false;
 				security.PermitExtractContent = false;

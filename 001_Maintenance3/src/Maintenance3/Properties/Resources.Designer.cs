@@ -57,11 +57,83 @@ namespace Maintenance3.Properties {
         }
         
         /// <summary>
+        ///   コメント に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Col_Comment {
+            get {
+                return ResourceManager.GetString("Str_Col_Comment", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   日時 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Col_Date {
+            get {
+                return ResourceManager.GetString("Str_Col_Date", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   内容 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Col_Detail {
+            get {
+                return ResourceManager.GetString("Str_Col_Detail", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最終メンテナンス に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Col_LastMainte {
+            get {
+                return ResourceManager.GetString("Str_Col_LastMainte", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   用紙 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Col_Media {
+            get {
+                return ResourceManager.GetString("Str_Col_Media", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   プリンター に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Col_Printer {
+            get {
+                return ResourceManager.GetString("Str_Col_Printer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   状態 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Col_Status {
+            get {
+                return ResourceManager.GetString("Str_Col_Status", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   自動 に類似しているローカライズされた文字列を検索します。
         /// </summary>
         public static string Str_Com_Auto {
             get {
                 return ResourceManager.GetString("Str_Com_Auto", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   キャンセル に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Com_Cancel {
+            get {
+                return ResourceManager.GetString("Str_Com_Cancel", resourceCulture);
             }
         }
         
@@ -75,11 +147,29 @@ namespace Maintenance3.Properties {
         }
         
         /// <summary>
+        ///   カスタム に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Com_Custom {
+            get {
+                return ResourceManager.GetString("Str_Com_Custom", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   毎回 に類似しているローカライズされた文字列を検索します。
         /// </summary>
         public static string Str_Com_Every {
             get {
                 return ResourceManager.GetString("Str_Com_Every", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   終了 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Com_Exit {
+            get {
+                return ResourceManager.GetString("Str_Com_Exit", resourceCulture);
             }
         }
         
@@ -111,6 +201,33 @@ namespace Maintenance3.Properties {
         }
         
         /// <summary>
+        ///   OK に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Com_OK {
+            get {
+                return ResourceManager.GetString("Str_Com_OK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ON に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Com_ON {
+            get {
+                return ResourceManager.GetString("Str_Com_ON", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   PDFファイル (*.pdf)|*.pdf|All Files (*.*)|*.* に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Com_PdfFilter {
+            get {
+                return ResourceManager.GetString("Str_Com_PdfFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   停止 に類似しているローカライズされた文字列を検索します。
         /// </summary>
         public static string Str_Com_Stop {
@@ -125,6 +242,69 @@ namespace Maintenance3.Properties {
         public static string Str_Com_ZipFilter {
             get {
                 return ResourceManager.GetString("Str_Com_ZipFilter", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   環境設定 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Main_Env {
+            get {
+                return ResourceManager.GetString("Str_Main_Env", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   アイコン表示 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Main_IconView {
+            get {
+                return ResourceManager.GetString("Str_Main_IconView", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   リスト表示 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Main_ListView {
+            get {
+                return ResourceManager.GetString("Str_Main_ListView", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ログ に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Main_Log {
+            get {
+                return ResourceManager.GetString("Str_Main_Log", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   メンテナンス に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Main_Maintenance {
+            get {
+                return ResourceManager.GetString("Str_Main_Maintenance", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   プリンター設定 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Main_PrinterSetting {
+            get {
+                return ResourceManager.GetString("Str_Main_PrinterSetting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   テスト印刷 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Main_TestPrint {
+            get {
+                return ResourceManager.GetString("Str_Main_TestPrint", resourceCulture);
             }
         }
         
@@ -170,6 +350,15 @@ namespace Maintenance3.Properties {
         public static string Str_Msg_ErrorProcess {
             get {
                 return ResourceManager.GetString("Str_Msg_ErrorProcess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   {0}の値が正しくありません。 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Msg_ErrorValue {
+            get {
+                return ResourceManager.GetString("Str_Msg_ErrorValue", resourceCulture);
             }
         }
         
@@ -278,6 +467,15 @@ namespace Maintenance3.Properties {
         public static string Str_Printer_NozzleCheckManual {
             get {
                 return ResourceManager.GetString("Str_Printer_NozzleCheckManual", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   パターン印刷 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Printer_NozzleCheckPrint {
+            get {
+                return ResourceManager.GetString("Str_Printer_NozzleCheckPrint", resourceCulture);
             }
         }
         
@@ -440,6 +638,159 @@ namespace Maintenance3.Properties {
         public static string Str_Printer_StUnregist {
             get {
                 return ResourceManager.GetString("Str_Printer_StUnregist", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   システムログ保存 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setting_SaveLog {
+            get {
+                return ResourceManager.GetString("Str_Setting_SaveLog", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ステータスシート保存 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setting_StatusSheet {
+            get {
+                return ResourceManager.GetString("Str_Setting_StatusSheet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   不良ノズル検出時の動作 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Action {
+            get {
+                return ResourceManager.GetString("Str_Setup_Action", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ブザー に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Buzzer {
+            get {
+                return ResourceManager.GetString("Str_Setup_Buzzer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   センタリング印刷 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Centering {
+            get {
+                return ResourceManager.GetString("Str_Setup_Centering", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   クリーニング回数 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_CleaningCount {
+            get {
+                return ResourceManager.GetString("Str_Setup_CleaningCount", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   補完動作 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Complement {
+            get {
+                return ResourceManager.GetString("Str_Setup_Complement", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   毎ページ に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_EveryPage {
+            get {
+                return ResourceManager.GetString("Str_Setup_EveryPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   最初のページ に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_FirstPage {
+            get {
+                return ResourceManager.GetString("Str_Setup_FirstPage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   はがきの向き通知 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_HagakiNotice1 {
+            get {
+                return ResourceManager.GetString("Str_Setup_HagakiNotice1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   はがきの種類通知 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_HagakiNotice2 {
+            get {
+                return ResourceManager.GetString("Str_Setup_HagakiNotice2", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   チェック間隔 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Interval {
+            get {
+                return ResourceManager.GetString("Str_Setup_Interval", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   ジョブ中のチェック に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Job {
+            get {
+                return ResourceManager.GetString("Str_Setup_Job", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   用紙エラー通知 に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Notice {
+            get {
+                return ResourceManager.GetString("Str_Setup_Notice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   プリセット に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Preset {
+            get {
+                return ResourceManager.GetString("Str_Setup_Preset", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   スリープ移行時間(分) に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_SleepTime {
+            get {
+                return ResourceManager.GetString("Str_Setup_SleepTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   設定するプリンター に類似しているローカライズされた文字列を検索します。
+        /// </summary>
+        public static string Str_Setup_Target {
+            get {
+                return ResourceManager.GetString("Str_Setup_Target", resourceCulture);
             }
         }
     }
