@@ -157,7 +157,7 @@ namespace PSMSDK.PSMSDKWrapper
             DateTime now = DateTime.Now;
             p.ErrorHistory.Add(new PSM_INFO_ERROR() { szErrorCode = code.ToString(), stDate = ToDate(now) });
             p.PendingEvents.Add(code);
-            PSM_EVENTINFO info = new PSM_EVENTINFO() { PrinterHandle = handle, EventCode = code, EventTime = ToDate(now), Reserve = new byte[32] };
+            PSM_EVENTINFO info = new PSM_EVENTINFO() { PrinterHandle = handle, EventCode = code, EventTime = new DateTimeOffset(now).ToUnixTimeSeconds(), Reserve = new byte[32] };
             PSM_NOTIFYEVENT callback = p.NotifyEvent;
             if (callback != null)
             {

@@ -1,15 +1,14 @@
 namespace Maintenance3
 {
     /// <summary>
-    /// Nozzle-check presets of SmartClipper, kept in CISSetting.PresetID. OFF to HIGHQUALITY carry
-    /// the values of the SDK's PSM_AUTONOZZLECHECK_MODE_TYPE; FACTORYRESET and CUSTOM exist only on
-    /// this side.
+    /// Nozzle-check presets of SmartClipper, kept in CISSetting.PresetID. OFF and STD carry the
+    /// values of the SDK's PSM_AUTONOZZLECHECK_MODE_TYPE; the others exist only on this side.
     /// </summary>
     public enum MNT_AUTONOZZLECHECK_MODE_TYPE
     {
         MNT_AUTONOZZLECHECK_MODE_OFF = 0,           // オフ
-        MNT_AUTONOZZLECHECK_MODE_PAPERSAVE = 1,     // 用紙節約
-        MNT_AUTONOZZLECHECK_MODE_STD = 2,           // 標準
+        MNT_AUTONOZZLECHECK_MODE_STD = 1,           // 標準
+        MNT_AUTONOZZLECHECK_MODE_PAPERSAVE = 2,     // 用紙節約
         MNT_AUTONOZZLECHECK_MODE_HIGHQUALITY = 3,   // 高画質
         MNT_AUTONOZZLECHECK_MODE_FACTORYRESET = 4,  // 出荷設定
         MNT_AUTONOZZLECHECK_MODE_CUSTOM = 5,        // カスタム

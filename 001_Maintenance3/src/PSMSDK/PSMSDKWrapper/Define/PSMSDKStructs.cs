@@ -189,7 +189,10 @@ namespace PSMSDK.PSMSDKWrapper.Define
     {
         public IntPtr PrinterHandle;
         public int EventCode;
-        public PSM_INFO_DATE EventTime;
+        /// <summary>
+        /// Seconds since 1970-01-01 UTC.
+        /// </summary>
+        public long EventTime;
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
         public byte[] Reserve;
     }
