@@ -21,7 +21,7 @@ namespace Maintenance3
 		/// </summary>
 		static string FilePath
 		{
-			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Maintenance3", "Maintenance3.properties"); }
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "Maintenance3", "Maintenance3.properties"); }
 		}
 
 		public void Save()
