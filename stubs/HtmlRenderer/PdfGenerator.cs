@@ -45,12 +45,10 @@ namespace TheArtOfDev.HtmlRenderer.PdfSharp
         {
             var document = new PdfDocument();
             var font = new XFont(FontFamily, FontSize);
-            PdfPage page = document.AddPage();
-            page.Size = config.PageSize;
-            XGraphics gfx = XGraphics.FromPdfPage(page);
+            XGraphics gfx = NewPage(document, config);
             double lineHeight = font.GetHeight();
-            double bottom = page.Height.Point - config.MarginBottom;
-            double width = page.Width.Point - config.MarginLeft - config.MarginRight;
+            double bottom = document.Pages[0].Height.Point - config.MarginBottom;
+            double width = document.Pages[0].Width.Point - config.MarginLeft - config.MarginRight;
             double y = config.MarginTop;
             foreach (string text in GetLines(html))
             {
@@ -59,9 +57,7 @@ namespace TheArtOfDev.HtmlRenderer.PdfSharp
                     if (y + lineHeight > bottom)
                     {
                         gfx.Dispose();
-                        page = document.AddPage();
-                        page.Size = config.PageSize;
-                        gfx = XGraphics.FromPdfPage(page);
+                        gfx = NewPage(document, config);
                         y = config.MarginTop;
                     }
                     gfx.DrawString(line, font, XBrushes.Black, new XPoint(config.MarginLeft, y), XStringFormats.TopLeft);
@@ -70,6 +66,16 @@ namespace TheArtOfDev.HtmlRenderer.PdfSharp
             }
             gfx.Dispose();
             return document;
+        }
+
+        /// <summary>
+        /// Adds a page of the configured size and gives its graphics.
+        /// </summary>
+        private static XGraphics NewPage(PdfDocument document, PdfGenerateConfig config)
+        {
+            PdfPage page = document.AddPage();
+            page.Size = config.PageSize;
+            return XGraphics.FromPdfPage(page);
         }
 
         /// <summary>

@@ -221,6 +221,18 @@ namespace PSMSDK.PSMSDKWrapper
             return PSMERROR.PSMERROR_NO_ERROR;
         }
 
+        /// <summary>
+        /// Prints a maintenance pattern on one sheet of the paper source, then completes the run.
+        /// </summary>
+        static PSMERROR PrintSheet(IntPtr handle, PSM_MAINTENANCEID id, PSM_PAPERSOURCE_TYPE source, IntPtr ret)
+        {
+            return Use(handle, p =>
+            {
+                PSMERROR err = UsePaper(p, source, 1);
+                return err == PSMERROR.PSMERROR_NO_ERROR ? Complete(p, handle, id, ret) : err;
+            });
+        }
+
         static void NotifyPrinterChanged(PSM_PRINTERCHANGED_TYPE type, string printerName, string serial)
         {
             PSM_PRINTERCHANGEDINFO info = new PSM_PRINTERCHANGEDINFO() { CompleteType = type, CompleteResult = PSM_PRINTERCHANGED_RESULT.PSM_PRINTERCHANGED_COMPLETE_RESULT_SUCCESS, Reserve = new byte[32] };
@@ -881,12 +893,7 @@ namespace PSMSDK.PSMSDKWrapper
         /// </summary>
         public static PSMERROR PSM_PerformNozzleCheck(IntPtr handle, PSM_MAINTENANCEID id, ref PSM_MAINTENANCE_NOZZLECHECK info, IntPtr ret)
         {
-            PSM_PAPERSOURCE_TYPE source = info.ePaperSource;
-            return Use(handle, p =>
-            {
-                PSMERROR err = UsePaper(p, source, 1);
-                return err == PSMERROR.PSMERROR_NO_ERROR ? Complete(p, handle, id, ret) : err;
-            });
+            return PrintSheet(handle, id, info.ePaperSource, ret);
         }
 
         /// <summary>
@@ -910,12 +917,7 @@ namespace PSMSDK.PSMSDKWrapper
         /// </summary>
         public static PSMERROR PSM_PerformPrinterAdjust(IntPtr handle, PSM_MAINTENANCEID id, ref PSM_MAINTENANCE_PRINTERADJUST info, IntPtr ret)
         {
-            PSM_PAPERSOURCE_TYPE source = info.ePaperSource;
-            return Use(handle, p =>
-            {
-                PSMERROR err = UsePaper(p, source, 1);
-                return err == PSMERROR.PSMERROR_NO_ERROR ? Complete(p, handle, id, ret) : err;
-            });
+            return PrintSheet(handle, id, info.ePaperSource, ret);
         }
 
         public static PSMERROR PSM_PerformMaintenance(IntPtr handle, PSM_MAINTENANCEID id, IntPtr param, IntPtr ret)
