@@ -645,7 +645,7 @@ namespace CustomMediaTool3
             int UINumber = 1;
             foreach (var media in this.AllMedias)
             {
-                if (media.UINumber != App.Current.UnUseItemNum)
+                if (media.IsEnabled)
                 {
                     media.UINumber = UINumber;
                     UINumber++;
@@ -712,7 +712,7 @@ namespace CustomMediaTool3
             int UINumber = 1;
             foreach (var media in this.AllMedias)
             {
-                if (media.UINumber != App.Current.UnUseItemNum)
+                if (media.IsEnabled)
                 {
                     media.UINumber = UINumber;
                     UINumber++;
