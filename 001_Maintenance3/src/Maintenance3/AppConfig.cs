@@ -26,6 +26,9 @@ namespace Maintenance3
 
 		public void Save()
 		{
+			// 未読み込みならファイルを先に読み込み、保存済みの日時を消さない
+			if(dict.Count() == 0)
+				PropertiesHasKey(string.Empty);
 			// Builds "(key=value)" pairs joined without separators, e.g. (a=1)(b=2).
 			var enumData = dict.Select(x => "(" + x.Key + "=" + x.Value + ")");
 			var catedData = string.Join("", enumData.ToArray());

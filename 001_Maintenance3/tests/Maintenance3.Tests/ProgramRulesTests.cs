@@ -33,6 +33,22 @@ namespace Maintenance3.Tests
         }
 
         [Fact]
+        public void AppConfigSaveBeforeAnyDateWasReadKeepsTheSavedDates()
+        {
+            string appData = Path.Combine(Path.GetTempPath(), "Maintenance3.Tests." + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
+            string file = Path.Combine(appData, "Maintenance3", "Maintenance3.properties");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "(SN-A=2024/05/06 7:08:09)");
+            ((Dictionary<string, string>)typeof(AppConfig).GetField("dict", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+
+            AppConfig.Instance.Save();
+
+            Assert.Equal("(SN-A=2024/05/06 7:08:09)", File.ReadAllText(file));
+            Directory.Delete(appData, true);
+        }
+
+        [Fact]
         public void ErrorTableParserSortsEventsByTheirRanges()
         {
             Assert.False(ErrorTableParser.IsWarning(9999));
