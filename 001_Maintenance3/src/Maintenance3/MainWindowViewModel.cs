@@ -202,6 +202,13 @@ namespace Maintenance3
                 printer.OnPropertyChanged("MediaNames");
             }
 
+            // 残量状態: 0は残量なし(2)、10以下はSDKがインク残量少(12201)を知らせる量(1)、それ以外は0
+            Func<int, int> remainState = amount => amount == 0 ? 2 : amount <= 10 ? 1 : 0;
+
+            // メンテナンスボックス
+            printer.InkMT = sdk.GetPrinterInformation<PSM_INFO_MAINTENANCETANK>(handle).MaintenanceTank;
+            printer.InkMTST = remainState(printer.InkMT);
+
             // インク残量(InkInfoのIDはインクの位置+1)
             int[] remains = sdk.GetPrinterInformation<PSM_INFO_INKCARTRIDGE>(handle).InkRemainingAmount;
             if (remains == null)
@@ -211,25 +218,32 @@ namespace Maintenance3
             foreach (InkInfo ink in printer.InkInfos)
             {
                 int remain = remains[ink.ID - 1];
+                ink.Status = remainState(remain);
                 switch ((MNT_CLEANING_COLOR_POSITION)ink.ID)
                 {
                     case MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_Y:
                         printer.InkY = remain;
+                        printer.InkYST = ink.Status;
                         break;
                     case MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_LC:
                         printer.InkLC = remain;
+                        printer.InkLCST = ink.Status;
                         break;
                     case MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_C:
                         printer.InkC = remain;
+                        printer.InkCST = ink.Status;
                         break;
                     case MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_LM:
                         printer.InkLM = remain;
+                        printer.InkLMST = ink.Status;
                         break;
                     case MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_BK:
                         printer.InkBK = remain;
+                        printer.InkBKST = ink.Status;
                         break;
                     case MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_M:
                         printer.InkM = remain;
+                        printer.InkMST = ink.Status;
                         break;
                 }
             }
