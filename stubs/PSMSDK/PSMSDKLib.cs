@@ -24,6 +24,7 @@ namespace PSMSDK.PSMSDKWrapper
         const int INK_LOW = 10;
         const int EVENT_INK_LOW = 12201;
         const int EVENT_INK_END = 22202;
+        const int PRINT_TIME_MS = 1000;
 
         /// <summary>
         /// One simulated printer: what its getters report and its setters change.
@@ -44,6 +45,8 @@ namespace PSMSDK.PSMSDKWrapper
             public Dictionary<object, object> Settings = new Dictionary<object, object>();
             public Dictionary<uint, int> Jobs = new Dictionary<uint, int>();
             public Dictionary<uint, PSM_NOTIFYPRINTCOMPLETION_EX> JobCallbacks = new Dictionary<uint, PSM_NOTIFYPRINTCOMPLETION_EX>();
+            // Ended jobs that are still printing.
+            public HashSet<uint> PrintingJobs = new HashSet<uint>();
             public List<int> PendingEvents = new List<int>();
             public List<PSM_INFO_ERROR> ErrorHistory = new List<PSM_INFO_ERROR>();
             public PSM_NOTIFYEVENT NotifyEvent;
@@ -337,37 +340,60 @@ namespace PSMSDK.PSMSDKWrapper
         }
 
         /// <summary>
-        /// Prints (or with cancel drops) the pages of a job and reports the job's completion.
+        /// Ends a job: it stays printing for PRINT_TIME_MS, then uses its paper and reports its
+        /// completion. With cancel, an open or printing job is dropped and reported cancelled.
         /// </summary>
         static PSMERROR EndJob(IntPtr handle, uint jobID, bool cancel)
         {
             return Use(handle, p =>
             {
-                int pages;
-                if (p.Jobs.TryGetValue(jobID, out pages) == false)
+                if (p.Jobs.ContainsKey(jobID) == false || (cancel == false && p.PrintingJobs.Contains(jobID)))
                 {
                     return PSMERROR.PSMERROR_PARAMETER;
                 }
-                PSM_NOTIFYPRINTCOMPLETION_EX callback = p.JobCallbacks[jobID];
-                p.Jobs.Remove(jobID);
-                p.JobCallbacks.Remove(jobID);
-                if (cancel == false)
+                if (cancel)
                 {
-                    UsePaper(p, PSM_PAPERSOURCE_TYPE.PSM_PAPERSOURCE_ROLL, pages);
+                    FinishJob(p, handle, jobID, true);
+                    return PSMERROR.PSMERROR_NO_ERROR;
                 }
-                if (p.Jobs.Count == 0 && p.Status == PSM_STATUS.PSM_STATUS_PRINTING)
+                p.PrintingJobs.Add(jobID);
+                Task.Delay(PRINT_TIME_MS).ContinueWith(t => Use(handle, q =>
                 {
-                    SetStatus(p, handle, PSM_STATUS.PSM_STATUS_STANDBY);
-                }
-                PSM_PRINTCOMPLETIONINFO_EX info = new PSM_PRINTCOMPLETIONINFO_EX() { pPrinterHandle = handle, nJobID = jobID, nPageID = (uint)pages, eCompleteObject = PSM_PRINT_COMPLETE_OBJECT.PSM_PRINT_COMPLETE_OBJECT_JOB, Reserve = new byte[32] };
-                info.eCompleteResult = cancel ? PSM_PRINT_COMPLETE_RESULT.PSM_PRINT_COMPLETE_RESULT_CANCEL : PSM_PRINT_COMPLETE_RESULT.PSM_PRINT_COMPLETE_RESULT_SUCCESS;
-                info.stPrintProgress = new PSMRational() { nNumerator = cancel ? 0 : pages, nDenominator = pages };
-                if (callback != null)
-                {
-                    Raise(() => callback(ref info));
-                }
+                    if (q.Jobs.ContainsKey(jobID))
+                    {
+                        FinishJob(q, handle, jobID, false);
+                    }
+                    return PSMERROR.PSMERROR_NO_ERROR;
+                }));
                 return PSMERROR.PSMERROR_NO_ERROR;
             });
+        }
+
+        /// <summary>
+        /// Prints (or with cancel drops) the pages of a job and reports the job's completion.
+        /// </summary>
+        static void FinishJob(Printer p, IntPtr handle, uint jobID, bool cancel)
+        {
+            int pages = p.Jobs[jobID];
+            PSM_NOTIFYPRINTCOMPLETION_EX callback = p.JobCallbacks[jobID];
+            p.Jobs.Remove(jobID);
+            p.JobCallbacks.Remove(jobID);
+            p.PrintingJobs.Remove(jobID);
+            if (cancel == false)
+            {
+                UsePaper(p, PSM_PAPERSOURCE_TYPE.PSM_PAPERSOURCE_ROLL, pages);
+            }
+            if (p.Jobs.Count == 0 && p.Status == PSM_STATUS.PSM_STATUS_PRINTING)
+            {
+                SetStatus(p, handle, PSM_STATUS.PSM_STATUS_STANDBY);
+            }
+            PSM_PRINTCOMPLETIONINFO_EX info = new PSM_PRINTCOMPLETIONINFO_EX() { pPrinterHandle = handle, nJobID = jobID, nPageID = (uint)pages, eCompleteObject = PSM_PRINT_COMPLETE_OBJECT.PSM_PRINT_COMPLETE_OBJECT_JOB, Reserve = new byte[32] };
+            info.eCompleteResult = cancel ? PSM_PRINT_COMPLETE_RESULT.PSM_PRINT_COMPLETE_RESULT_CANCEL : PSM_PRINT_COMPLETE_RESULT.PSM_PRINT_COMPLETE_RESULT_SUCCESS;
+            info.stPrintProgress = new PSMRational() { nNumerator = cancel ? 0 : pages, nDenominator = pages };
+            if (callback != null)
+            {
+                Raise(() => callback(ref info));
+            }
         }
         #endregion
 
