@@ -1482,6 +1482,7 @@ namespace CustomMediaTool3
             {
                 allMedias.Add(media);
             }
+            CollectionViewSource.GetDefaultView(allMedias).MoveCurrentToFirst();
 
             return true;
         }
