@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Runtime.InteropServices.ComTypes;
 using PSMSDK.PSMSDKWrapper.Define;
 using PSMSDK.PSMSDKWrapper.SLDSeries;
 using Xunit;
@@ -91,6 +92,21 @@ namespace Maintenance3.Tests
             var energySaving = new PSM_ENERGYSAVINGINFO() { SleepTime = Controller.GetPrinterInformation<PSM_ENERGYSAVINGINFO>(handle).SleepTime + 7 };
             Assert.Equal(PSMERROR.PSMERROR_NO_ERROR, Controller.SetPrinterInformation(handle, ref energySaving));
             Assert.Equal(energySaving.SleepTime, Controller.GetPrinterInformation<PSM_ENERGYSAVINGINFO>(handle).SleepTime);
+            Controller.ClosePrinter(handle);
+        }
+
+        [Fact]
+        public void PrintJobsReturnTheErrorOfAFailedPrintRequest()
+        {
+            IntPtr handle = Open("print request");
+            var job = new PSM_PRINTSETTING_JOB();
+            var jobEx = new PSM_PRINTSETTING_JOB_EX();
+            var page = new PSM_PRINTSETTING_PAGE();
+            uint jobID;
+            string missingFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".bmp");
+            Assert.Equal(PSMERROR.PSMERROR_PARAMETER, Controller.PrintJobEx(handle, "print request", null, true, new System.Drawing.Point(), ref job, out jobID));
+            Assert.Equal(PSMERROR.PSMERROR_PARAMETER, Controller.PrintJobEx4ColorAdjust(handle, (IStream)null, ref job, ref jobEx, ref page, out jobID));
+            Assert.Equal(PSMERROR.PSMERROR_PARAMETER, Controller.PrintJobEx4ColorAdjust(handle, missingFile, ref job, ref jobEx, ref page, out jobID));
             Controller.ClosePrinter(handle);
         }
 

@@ -437,7 +437,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             {
                 PSM_INFO_PACK2 info = new PSM_INFO_PACK2();
                 err = PSMSDKLib.PSM_GetPack2Information(printerHandle, PSM_INFO_ID.PSM_INFO_ID_PACK2, ref info);
-                return (T)(object)info;
+                tmp = (T)(object)info;
             }
             else if (typeof(T) == typeof(PSM_BUZZERINFO))
             {
@@ -707,7 +707,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             else if (typeof(T) == typeof(PSM_MEDIA_TABLE_REQUEST))
             {
                 PSM_MEDIA_TABLE_REQUEST info = (PSM_MEDIA_TABLE_REQUEST)(object)parameter;
-                PSMSDKLib.PSM_GetMediaTableInformation(printerHandle, PSM_INFO_ID.PSM_INFO_ID_MEDIATABLE, ref info);
+                if (PSMSDKLib.PSM_GetMediaTableInformation(printerHandle, PSM_INFO_ID.PSM_INFO_ID_MEDIATABLE, ref info) != PSMERROR.PSMERROR_NO_ERROR) return default(T);
 
                 return (T)(object)info;
             }
@@ -1028,6 +1028,12 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             {
                 err = PSMSDKLib.PSM_PrintRequestExRect_forStream(printerHandle, jobID, imgSourceType, imageStream, ref drawRect, 0, nCopyCount, ref pParam, ref printSettingsPage);
             }
+            if (err != PSMERROR.PSMERROR_NO_ERROR)
+            {
+                //cancel job
+                PSMSDKLib.PSM_EndJobEx(printerHandle, jobID, pReserved);
+                return err;
+            }
 
             //EndJob
             err = PSMSDKLib.PSM_EndJobEx(printerHandle, jobID, pReserved);
@@ -1068,6 +1074,12 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             notifyctrcomp = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
            err = PSMSDKLib.PSM_PrintRequestEx_forStream(printerHandle, jobID, imgSourceType, imageStream, pReserved, 0, nCopyCount, ref pParam, ref pagesetting);
+            if (err != PSMERROR.PSMERROR_NO_ERROR)
+            {
+                //cancel job
+                PSMSDKLib.PSM_EndJobEx(printerHandle, jobID, pReserved);
+                return err;
+            }
 
            err = PSMSDKLib.PSM_EndJobEx(printerHandle, jobID, pReserved);
             return err;
@@ -1109,6 +1121,12 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             err = PSMSDKLib.PSM_PrintRequestEx(printerHandle, jobID, imgSourceType, 
                                             pFilepathStr, pReserved, 0, nCopyCount, ref pParam, ref pagesetting);
             Marshal.FreeHGlobal(pFilepathStr);
+            if (err != PSMERROR.PSMERROR_NO_ERROR)
+            {
+                //cancel job
+                PSMSDKLib.PSM_EndJobEx(printerHandle, jobID, pReserved);
+                return err;
+            }
 
             err = PSMSDKLib.PSM_EndJobEx(printerHandle, jobID, pReserved);
             return err;
