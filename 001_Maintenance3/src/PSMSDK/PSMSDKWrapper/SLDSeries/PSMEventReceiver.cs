@@ -52,13 +52,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
                 return;
             }
 
-            // A notification arriving on the UI thread itself is dropped; only calls from other
-            // threads reach handlers.
-            if (app.CheckAccess() == true)
-            {
-                return;
-            }
-
             // T is fixed at compile time by the caller's argument type, and a type not listed here
             // is ignored.
             if (typeof(T) == typeof(PSM_INITIALIZECOMPLETEINFO))
