@@ -286,12 +286,12 @@ namespace Maintenance3
             set
             {
                 // IsOnline, IsOffline and the Can* flags all depend on ST and IsRegistered, so
-                // bindings are told to re-read them whenever either changes; CanDiagnosis is not
-                // raised here.
+                // bindings are told to re-read them whenever either changes.
                 SetProperty(ref this.st, value);
                 OnPropertyChanged("IsOnline");
                 OnPropertyChanged("IsOffline");
                 OnPropertyChanged("CanMaintenance");
+                OnPropertyChanged("CanDiagnosis");
                 OnPropertyChanged("CanSetting");
                 OnPropertyChanged("CanGrayAdjustment");
             }
@@ -341,6 +341,7 @@ namespace Maintenance3
                 OnPropertyChanged("IsOnline");
                 OnPropertyChanged("IsOffline");
                 OnPropertyChanged("CanMaintenance");
+                OnPropertyChanged("CanDiagnosis");
                 OnPropertyChanged("CanSetting");
                 OnPropertyChanged("CanGrayAdjustment");
             }

@@ -91,9 +91,8 @@ namespace Maintenance3
         {
           
 
-            // A non-OK result only allows closing; the Cancelled and Error checks below do not
-            // test the result, so with UseCallback false the dialog still ends up with complete
-            // set to true.
+            // A non-OK result only allows closing and leaves complete false; the checks below
+            // are skipped for it.
             if (e.Error == null && e.Result != null && (PSMERROR)e.Result != PSMERROR.PSM_OK)
             {
                 //Funcの結果がNGの場合
@@ -103,7 +102,7 @@ namespace Maintenance3
             }
                
             
-            if (e.Cancelled == true)
+            else if (e.Cancelled == true)
             {
                 //キャンセルされた場合
                 //ウィンドウを閉じれる状態にする

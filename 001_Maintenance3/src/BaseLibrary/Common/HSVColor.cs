@@ -24,10 +24,11 @@ namespace BaseLibrary.Common
         /// </summary>
         public Color ToRGB()
         {
-            // Hi is the 60-degree sector and 360 wraps to 0, e.g. Hue 90 gives Hi 1 and f 0.5. A
-            // Hue at or below -60 makes Hi negative and reaches the throw.
-            int Hi = (int)(Hue / 60d) % 6;
-            float f = (Hue / 60f) - Hi;
+            // Hue is wrapped into 0-360 first, so 360 is 0 and -30 is 330. Hi is the 60-degree
+            // sector, e.g. Hue 90 gives Hi 1 and f 0.5.
+            float h = (Hue % 360 + 360) % 360;
+            int Hi = (int)(h / 60d) % 6;
+            float f = (h / 60f) - Hi;
             float p = Value * (1 - Saturation);
             float q = Value * (1 - f * Saturation);
             float t = Value * (1 - (1 - f) * Saturation);
