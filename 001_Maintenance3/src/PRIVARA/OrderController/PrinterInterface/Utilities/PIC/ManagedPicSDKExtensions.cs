@@ -100,6 +100,7 @@ namespace PRIVARA.OrderController.PrinterInterface.Utilities.PIC
 
             var pathBuff = string.Empty;
             var ret = Error.SUCCESS;
+            var setRet = Error.SUCCESS;
 
             // Starts true so the first pass always reads. After a merge that changed nothing, the
             // read is skipped on the next pass because inf still holds the current state.
@@ -127,16 +128,17 @@ namespace PRIVARA.OrderController.PrinterInterface.Utilities.PIC
                 // SetData
                 if (getResult)
                 {
-                    // A failed SetData is only traced; the loop goes on with the remaining groups
-                    // and the method still returns SUCCESS.
+                    // A failed SetData is traced; the loop goes on with the remaining groups and
+                    // the method returns the last failure.
                     ret = in_sdk.SetData(ref pathBuff, inf);
                     if (ret != Error.SUCCESS)
                     {
                         Trace.WriteLine($"PIC SetData Failure.[{ret}]", "----- Error -----");
+                        setRet = ret;
                     }
                 }
             }
-            return Error.SUCCESS;
+            return setRet;
         }
 
         public static PrintingInf GetPrintingInfo(this ManagedPicSDK in_sdk)
@@ -185,14 +187,14 @@ namespace PRIVARA.OrderController.PrinterInterface.Utilities.PIC
                 {
                     inf.stSource.Merge(new Data<Source> { lValue = source });
                     inf.stPage.Merge(new Data<Page> { lValue = Page.A4 });
-                    in_sdk.SetData(inf);
+                    ret = in_sdk.SetData(inf);
                 }
 
                 inf = in_sdk.GetData();
-                if (inf != null)
+                if (inf != null && ret == Error.SUCCESS)
                 {
                     inf.stMargins.Merge(new Data<Margins> { lValue = Margins.NORMAL });
-                    in_sdk.SetData(inf);
+                    ret = in_sdk.SetData(inf);
                 }
             }
 

@@ -46,7 +46,7 @@ namespace PRIVARA.OrderController.PrinterInterface.Printers.PIC.SDK
         public Data<int> GetData(ExItemID in_exItemID)
         {
             var key = (int)in_exItemID;
-            if (this.DataInfEx.ContainsKey(key))
+            if (this.DataInfEx != null && this.DataInfEx.ContainsKey(key))
             {
                 return this.DataInfEx[key].Clone();
             }
@@ -82,8 +82,9 @@ namespace PRIVARA.OrderController.PrinterInterface.Printers.PIC.SDK
             var ret = new PrintDataInf
             {
                 Restorable = this.Restorable,
+                IsCorrectSetting = this.IsCorrectSetting,
                 DataInf = this.DataInf.Clone(),
-                DataInfEx = this.DataInfEx.ToDictionary(k => k.Key, v => v.Value.Clone()),
+                DataInfEx = this.DataInfEx?.ToDictionary(k => k.Key, v => v.Value.Clone()),
             };
             return ret;
         }
