@@ -1370,7 +1370,12 @@ namespace CustomMediaTool3
                 profile.Add("Draft", media.IccProfileName);
                 profile.Add("Normal", media.IccProfileName);
                 profile.Add("Quality", media.IccProfileName);
-                medialist.Add("Profile", profile);
+                // An entry without a profile path, like one loaded without a Profile block, is
+                // written without one, since the plist cannot hold a null name.
+                if (media.IccProfileName != null)
+                {
+                    medialist.Add("Profile", profile);
+                }
                 if (media.PaperLength != null)
                 {
                     medialist.Add("PaperLength", media.PaperLength);
@@ -1513,7 +1518,7 @@ namespace CustomMediaTool3
                 File.Copy(TmpPaperDefFilePath, dstpath);
 
                 //ICCプロファイル紙
-                foreach (var iccpath in this.AllMedias.Select(x => x.IccProfilePath).ToList().Distinct())
+                foreach (var iccpath in this.AllMedias.Select(x => x.IccProfilePath).Where(x => !string.IsNullOrEmpty(x)).ToList().Distinct())
                 {
                     File.Copy(iccpath, workdir + "\\" + Path.GetFileName(iccpath), true);
                 }
