@@ -1422,12 +1422,18 @@ namespace CustomMediaTool3
 
         private bool OpenFile(string SrcFilePath)
         {
-            // The temp folder is wiped before extraction, so files left over from a previously
-            // opened package cannot be mixed into this one.
+            // The temp folder is emptied before extraction, so files left over from a previously
+            // opened package cannot be mixed into this one. Its files are moved aside until the next
+            // open, and put back if this package fails to open, as the list still shown uses them.
             var fi = new DirectoryInfo(TempPath);
+            string prevpath = TempPath.TrimEnd('\\') + "_Prev";
+            if (Directory.Exists(prevpath))
+            {
+                Directory.Delete(prevpath, true);
+            }
             if (fi.Exists)
             {
-                fi.Delete(true);
+                Directory.Move(TempPath.TrimEnd('\\'), prevpath);
             }
             System.IO.Directory.CreateDirectory(TempPath);
             //展開
@@ -1458,7 +1464,7 @@ namespace CustomMediaTool3
             }
             if (!isFind)
             {
-                return false;
+                return RestoreTempPath(prevpath);
             }
 
             //一覧のロード
@@ -1466,7 +1472,7 @@ namespace CustomMediaTool3
             Header header = new Header();
             if (LoadMediaList(PaperDefinitionPath, ref mediaList, ref header) == false)
             {
-                return false;
+                return RestoreTempPath(prevpath);
             }
 
             DotPaperFilePath = SrcFilePath;
@@ -1490,6 +1496,20 @@ namespace CustomMediaTool3
             CollectionViewSource.GetDefaultView(allMedias).MoveCurrentToFirst();
 
             return true;
+        }
+
+        /// <summary>
+        /// Puts back the temp folder that OpenFile moved aside, for a package that failed to open,
+        /// and returns false.
+        /// </summary>
+        private bool RestoreTempPath(string prevpath)
+        {
+            if (Directory.Exists(prevpath))
+            {
+                Directory.Delete(TempPath, true);
+                Directory.Move(prevpath, TempPath.TrimEnd('\\'));
+            }
+            return false;
         }
 
         public bool DoZip(string workdir, string destfilepath)
