@@ -738,6 +738,7 @@ namespace CustomMediaTool3
             {
                 MessageBox.Show(Properties.Resources.Str_Msg_ErrorSave, App.Current.AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 this.StatusBarMsg = Properties.Resources.Str_Msg_ErrorSave;
+                return;
             }
 
             // The window stays disabled while the instruction file is written and the progress
