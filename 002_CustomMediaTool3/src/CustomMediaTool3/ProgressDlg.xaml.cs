@@ -177,9 +177,13 @@ namespace CustomMediaTool3
         {
             var line = e.Data;
 
-            // A null line marks the end of the output stream.
+            // A null line marks the end of the output stream: the tool has ended, with or without
+            // its "End" line, so the dialog may close.
             if (line == null)
+            {
+                Processing = false;
                 return;
+            }
 
             if (regexMaxValue.IsMatch(line))
             {
