@@ -955,8 +955,9 @@ namespace CustomMediaTool3
             MediaInfo srcmedia = parameter[0] == DependencyProperty.UnsetValue ? this.CurrentMedia : (MediaInfo)parameter[0];
             string name = parameter[1] == DependencyProperty.UnsetValue ? srcmedia.Name : (string)parameter[1]; // 名前
             // Slot [2] arrives as a double, such as from a slider, and is cast to an int. It
-            // overwrites only the Normal ink level, slot [1].
-            int? black = parameter[2] == DependencyProperty.UnsetValue ? srcmedia.InkDuty[1] : (int?)((double)parameter[2]); // 本体の重ね打ち量削減値
+            // overwrites only the Normal ink level, slot [1]. A source with an empty ink list, as
+            // Apply leaves a base entry, gives 0.
+            int? black = parameter[2] == DependencyProperty.UnsetValue ? (srcmedia.InkDuty.Count > 0 ? srcmedia.InkDuty[1] : 0) : (int?)((double)parameter[2]); // 本体の重ね打ち量削減値
 
             // The cap counts only entries already typed as UserMedia.
             if (this.AllMedias.Where((x) => { return x.MediaType == MediaType.UserMedia; }).Count() >= App.Current.UserDefinePaperMax)
@@ -1001,6 +1002,11 @@ namespace CustomMediaTool3
             media.BaseMediaID = media.BaseMediaID;
             media.FirmID = id;
             media.UINumber = uinum;
+            // An empty ink list becomes the 0, 0, 0 that loading gives an entry without InkDuty.
+            if (media.InkDuty.Count == 0)
+            {
+                media.InkDuty.AddRange(new int?[] { 0, 0, 0 });
+            }
             media.InkDuty[1] = black;
             media.Name = name;
             media.IsEnabled = true;
