@@ -30,6 +30,10 @@ namespace BaseLibrary.Common
                 h = 60 * (b - r) / (max - min) + 120;
             else
                 h = 60 * (r - g) / (max - min) + 240;
+            // Red as the maximum with blue above green gives a negative hue, e.g. -60 for magenta
+            // (255, 0, 255), which is wrapped to 300.
+            if (h < 0)
+                h += 360;
 
             float s;
             // Black has saturation 0 to avoid dividing by zero.
