@@ -30,11 +30,11 @@ namespace CustomMediaTool3
 
         public object Clone()
         {
-            // MemberwiseClone shares both lists with the source, so they are replaced below. An
-            // empty name list is not replaced, so the clone and source share that list object.
+            // MemberwiseClone shares both lists with the source, so they are replaced below, an
+            // empty name list too.
             var media = (MediaInfo)MemberwiseClone();
 
-            if (nameList.Count > 0)
+            if (nameList != null)
             {
                 media.NameList = new List<MediaName>();
                 media.NameList = NameList.ConvertAll(x => new MediaName { Lang = x.Lang, Name = x.Name });

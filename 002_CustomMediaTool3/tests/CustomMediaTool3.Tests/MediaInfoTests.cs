@@ -33,6 +33,17 @@ namespace CustomMediaTool3.Tests
     }
 
     [Fact]
+    public void CloneOfEmptyNameListGetsItsOwnList()
+    {
+      var media = Media("en");
+
+      var clone = (MediaInfo)media.Clone();
+      clone.NameList.Add(new MediaName { Lang = "en", Name = "Copy" });
+
+      Assert.Empty(media.NameList);
+    }
+
+    [Fact]
     public void NameTakesLangThenEnglishThenEmpty()
     {
       Assert.Equal("name-ja", Media("ja", "en", "ja").Name);
