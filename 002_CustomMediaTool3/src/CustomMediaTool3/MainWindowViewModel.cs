@@ -1527,7 +1527,7 @@ namespace CustomMediaTool3
             // otherwise be asked to write the archive inside the folder it is zipping.
             if (workdir.Equals(Path.GetDirectoryName(destfilepath)))
             {
-                tmpfilepath= Path.GetDirectoryName(Path.GetDirectoryName(destfilepath));
+                tmpfilepath= Path.GetDirectoryName(Path.GetDirectoryName(destfilepath)) + "\\" + Path.GetFileName(destfilepath);
             }
             try
             {
