@@ -6,8 +6,7 @@ namespace BaseLibrary.Common
     public static class ColorExtension
     {
         /// <summary>
-        /// Returns Hue in degrees from -60 to 300, not wrapped into 0-360, with Saturation and
-        /// Value from 0 to 1.
+        /// Returns Hue in degrees from 0 up to 360, with Saturation and Value from 0 to 1.
         /// </summary>
         public static HSVColor ToHSV(this Color c)
         {
@@ -28,8 +27,12 @@ namespace BaseLibrary.Common
             }
             else if (max == fr)
             {
-                // Negative when blue exceeds green, e.g. r=1, g=0, b=0.5 gives -30.
+                // Negative when blue exceeds green, e.g. r=1, g=0, b=0.5 gives -30, wrapped to 330.
                 h = 60 * (fg - fb) / (max - min) + 0;
+                if (h < 0)
+                {
+                    h += 360;
+                }
             }
             else if (max == fg)
             {

@@ -34,9 +34,11 @@ namespace BaseLibrary.Common
         public Color ToRGB()
         {
             // http://ja.wikipedia.org/wiki/HSV%E8%89%B2%E7%A9%BA%E9%96%93#.E7.9B.B8.E4.BA.92.E5.A4.89.E6.8F.9B
-            var tH = (int)(this.Hue / 60d) % 6;
+            // The hue is wrapped into 0-360 first, so 360 is 0 and -30 is 330.
+            var h = (this.Hue % 360 + 360) % 360;
+            var tH = (int)(h / 60d) % 6;
             // f is the position within the 60-degree sector: hue 90 gives tH 1, f 0.5.
-            var f = this.Hue / 60f - tH;
+            var f = h / 60f - tH;
             var p = this.Value * (1f - this.Saturation);
             var q = this.Value * (1f - f * this.Saturation);
             var t = this.Value * (1f - (1f - f) * this.Saturation);
