@@ -140,7 +140,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
 
         public event EventHandler<PSM_MAINTENANCECOMPLETEINFO> OnMaintenanceCompleted;
 
-        public void NotifyMantenanceComplete(ref PSM_MAINTENANCECOMPLETEINFO inNotifyInfo)
+        public void NotifyMaintenanceComplete(ref PSM_MAINTENANCECOMPLETEINFO inNotifyInfo)
         {
             Notify<PSM_MAINTENANCECOMPLETEINFO>(inNotifyInfo);
         }

@@ -61,7 +61,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             //create instance
             NotifyEvent = new PSM_NOTIFYEVENT(PSMEventReceiver.Instance.NotifyEvent);
             NotifyPrintComplete = new PSM_NOTIFYPRINTCOMPLETION(PSMEventReceiver.Instance.NotifyPrintComplete);
-            NotifyMaintenanceComplete = new PSM_NOTIFYMAINTENANCECOMPLETION(PSMEventReceiver.Instance.NotifyMantenanceComplete);
+            NotifyMaintenanceComplete = new PSM_NOTIFYMAINTENANCECOMPLETION(PSMEventReceiver.Instance.NotifyMaintenanceComplete);
             NotifyInitializeComplete = new PSM_NOTIFYINITIALIZECOMPLETION(PSMEventReceiver.Instance.NotifyInitializeComplete);
             NotifyPrintCompleteEx = new PSM_NOTIFYPRINTCOMPLETION_EX(PSMEventReceiver.Instance.NotifyPrintCompleteEx);
             NotifyPrintDraw = new PSM_OPTIONAL_PRINT_DRAW(PSMEventReceiver.Instance.NotifyPrintDraw);
@@ -89,7 +89,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
 
 
         IntPtr pStatusSheetReturn { get; set; }
-        IntPtr pMaintenceReturn { get; set; }
+        IntPtr pAutoNozzleCheckReturn { get; set; }
 
         /// <summary>
         /// Allocates the delegate handles and two unmanaged return buffers, once per instance. The
@@ -109,7 +109,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             hNotifyStateChange = GCHandle.Alloc(NotifyStateChange);
 
             pStatusSheetReturn = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(PSM_MAINTENANCE_RETURN_STATUSSHEET)));
-            pMaintenceReturn = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(PSM_MAINTENANCE_RETURN_AUTONOZZLECHECK)));
+            pAutoNozzleCheckReturn = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(PSM_MAINTENANCE_RETURN_AUTONOZZLECHECK)));
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             hNotifyStateChange.Free();
 
             Marshal.FreeCoTaskMem(pStatusSheetReturn);
-            Marshal.FreeCoTaskMem(pMaintenceReturn);
+            Marshal.FreeCoTaskMem(pAutoNozzleCheckReturn);
         }
         #endregion
 
@@ -1166,8 +1166,8 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
                 // The shared return buffer is reset before every auto cleaning or auto nozzle
                 // check. The SDK writes its result into the buffer, and this method does not read
                 // it back.
-                Marshal.StructureToPtr(new PSM_MAINTENANCE_RETURN_AUTONOZZLECHECK(), pMaintenceReturn, true);
-                err = PSMSDKLib.PSM_PerformAutoCleaning(printerHandle, maintenanceID, ref info, pMaintenceReturn);
+                Marshal.StructureToPtr(new PSM_MAINTENANCE_RETURN_AUTONOZZLECHECK(), pAutoNozzleCheckReturn, true);
+                err = PSMSDKLib.PSM_PerformAutoCleaning(printerHandle, maintenanceID, ref info, pAutoNozzleCheckReturn);
             }
             else if (maintenanceID == PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_STATUSSHEET)//status sheet
             {
