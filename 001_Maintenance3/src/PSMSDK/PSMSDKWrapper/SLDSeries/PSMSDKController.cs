@@ -363,11 +363,11 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
         public String GetSDKVersion()
         {
             string sSDK = "";
-            PSM_SDKVERSIONINFO SDKVersion = new PSM_SDKVERSIONINFO();
-            PSMERROR err = PSMSDKLib.PSM_GetSDKVersion(ref SDKVersion);
+            PSM_SDKVERSIONINFO versionInfo = new PSM_SDKVERSIONINFO();
+            PSMERROR err = PSMSDKLib.PSM_GetSDKVersion(ref versionInfo);
             if (err == PSMERROR.PSMERROR_NO_ERROR)
             {
-                sSDK = SDKVersion.SDKVersionInfo.ToString();
+                sSDK = versionInfo.SDKVersionInfo.ToString();
             }
             return sSDK;
         }
@@ -863,11 +863,11 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             IntPtr pNotifyPrintComplete = IntPtr.Zero;
             IntPtr notifyFinish = IntPtr.Zero;
 
-            PSM_NOTIFYPRINTCOMPLETION_EX notifyctrcomp = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            PSM_NOTIFYPRINTCOMPLETION_EX notifyPrintCompleteEx = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
 
             //BeginJob
-            err = PSMSDKLib.PSM_BeginJob(printerHandle, printSettings, ref hPrintSetting, notifyctrcomp, pNotifyPrintComplete, notifyFinish);
+            err = PSMSDKLib.PSM_BeginJob(printerHandle, printSettings, ref hPrintSetting, notifyPrintCompleteEx, pNotifyPrintComplete, notifyFinish);
             if (err != PSMERROR.PSMERROR_NO_ERROR)
             {
                 return err;
@@ -936,10 +936,10 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             IntPtr pNotifyPrintComplete = IntPtr.Zero;
             IntPtr notifyFinish = IntPtr.Zero;
 
-            PSM_NOTIFYPRINTCOMPLETION_EX notifyctrcomp = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            PSM_NOTIFYPRINTCOMPLETION_EX notifyPrintCompleteEx = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
             //BeginJob
-            err = PSMSDKLib.PSM_BeginJob(printerHandle, printSettings, ref hPrintSetting, notifyctrcomp, pNotifyPrintComplete, notifyFinish);
+            err = PSMSDKLib.PSM_BeginJob(printerHandle, printSettings, ref hPrintSetting, notifyPrintCompleteEx, pNotifyPrintComplete, notifyFinish);
             if (err != PSMERROR.PSMERROR_NO_ERROR)
             {
                 return err;
@@ -1000,9 +1000,9 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             printSettingEx.nStructureSize = Marshal.SizeOf(typeof(PSM_PRINTSETTING_JOB_EX));
             printSettingEx.bGrayAdjustSkip = true;
             printSettingEx.nInkDuty = 0;
-            PSM_NOTIFYPRINTCOMPLETION_EX notifyctrcomp = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            PSM_NOTIFYPRINTCOMPLETION_EX notifyPrintCompleteEx = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
             //BeginJob
-            err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyctrcomp, ref printSettingEx);
+            err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyPrintCompleteEx, ref printSettingEx);
             if (err != PSMERROR.PSMERROR_NO_ERROR)
             {
                 return err;
@@ -1018,7 +1018,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             //PrintJob
             PSM_PRINT_IMAGE_SOURCE imgSourceType = PSM_PRINT_IMAGE_SOURCE.PSM_PRINT_IMAGE_SOURCE_STREAM;
             int nCopyCount = 1;
-            notifyctrcomp = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            notifyPrintCompleteEx = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
             if (isCentering)
             {
@@ -1056,9 +1056,9 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
 
             IntPtr pNotifyPrintComplete = IntPtr.Zero;
 
-            PSM_NOTIFYPRINTCOMPLETION_EX notifyctrcomp = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            PSM_NOTIFYPRINTCOMPLETION_EX notifyPrintCompleteEx = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
             //BeginJob
-            err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyctrcomp, ref jobsettingex);
+            err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyPrintCompleteEx, ref jobsettingex);
             if (err != PSMERROR.PSMERROR_NO_ERROR)
             {
                 return err;
@@ -1071,7 +1071,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             //PrintJob
             PSM_PRINT_IMAGE_SOURCE imgSourceType = PSM_PRINT_IMAGE_SOURCE.PSM_PRINT_IMAGE_SOURCE_STREAM;
             int nCopyCount = 1;
-            notifyctrcomp = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            notifyPrintCompleteEx = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
            err = PSMSDKLib.PSM_PrintRequestEx_forStream(printerHandle, jobID, imgSourceType, imageStream, pReserved, 0, nCopyCount, ref pParam, ref pagesetting);
             if (err != PSMERROR.PSMERROR_NO_ERROR)
@@ -1101,9 +1101,9 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
 
             IntPtr pNotifyPrintComplete = IntPtr.Zero;
 
-            PSM_NOTIFYPRINTCOMPLETION_EX notifyctrcomp = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            PSM_NOTIFYPRINTCOMPLETION_EX notifyPrintCompleteEx = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
             //BeginJob
-            err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyctrcomp, ref jobsettingex);
+            err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyPrintCompleteEx, ref jobsettingex);
             if (err != PSMERROR.PSMERROR_NO_ERROR)
             {
                 return err;
@@ -1115,7 +1115,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             //PrintJob
             PSM_PRINT_IMAGE_SOURCE imgSourceType = PSM_PRINT_IMAGE_SOURCE.PSM_PRINT_IMAGE_SOURCE_FILE;
             int nCopyCount = 1;
-            notifyctrcomp = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
+            notifyPrintCompleteEx = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
             IntPtr pFilepathStr = Marshal.StringToHGlobalAuto(printfile);
             err = PSMSDKLib.PSM_PrintRequestEx(printerHandle, jobID, imgSourceType, 
@@ -1145,24 +1145,24 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
 
         #region MaintenancePrinter
         /// <summary>
-        /// cleaningInfo is unboxed to the struct that maintenanceID requires. Passing a different T
+        /// maintenanceInfo is unboxed to the struct that maintenanceID requires. Passing a different T
         /// for that id throws InvalidCastException. Ids that fall to the final branch ignore
-        /// cleaningInfo, so any T works for them.
+        /// maintenanceInfo, so any T works for them.
         /// </summary>
-        public PSMERROR MaintenancePrinter<T>(IntPtr printerHandle, PSM_MAINTENANCEID maintenanceID, T cleaningInfo = default(T))
+        public PSMERROR MaintenancePrinter<T>(IntPtr printerHandle, PSM_MAINTENANCEID maintenanceID, T maintenanceInfo = default(T))
         {
             PSMERROR err = PSMERROR.PSMERROR_NO_ERROR;
             IntPtr pReserved = IntPtr.Zero;
             if (maintenanceID == PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_CLEANING)
             {
-                PSM_MAINTENANCE_CLEANING cleanInfo = (PSM_MAINTENANCE_CLEANING)(object)cleaningInfo;
+                PSM_MAINTENANCE_CLEANING cleanInfo = (PSM_MAINTENANCE_CLEANING)(object)maintenanceInfo;
                 err = PSMSDKLib.PSM_PerformCleaning(printerHandle, maintenanceID, ref cleanInfo, pReserved);
             }
             else if (maintenanceID == PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_AUTOCLEANING || //autocleaning
                      maintenanceID == PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_AUTONOZZLECHECK//auto nozzle check
                      )
             {
-                PSM_MAINTENANCE_AUTOCLEANING info = (PSM_MAINTENANCE_AUTOCLEANING)(object)cleaningInfo;
+                PSM_MAINTENANCE_AUTOCLEANING info = (PSM_MAINTENANCE_AUTOCLEANING)(object)maintenanceInfo;
                 // The shared return buffer is reset before every auto cleaning or auto nozzle
                 // check. The SDK writes its result into the buffer, and this method does not read
                 // it back.
@@ -1181,14 +1181,14 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             }
             else if (maintenanceID == PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_NOZZLECHECK)//nozzle check
             {
-                PSM_MAINTENANCE_NOZZLECHECK info = (PSM_MAINTENANCE_NOZZLECHECK)(object)cleaningInfo;
+                PSM_MAINTENANCE_NOZZLECHECK info = (PSM_MAINTENANCE_NOZZLECHECK)(object)maintenanceInfo;
                 err = PSMSDKLib.PSM_PerformNozzleCheck(printerHandle, maintenanceID, ref info, pReserved);
             }
             else if (maintenanceID == PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_GAPPRINT ||//gap
                 maintenanceID == PSM_MAINTENANCEID.PSM_MAINTENANCE_ID_PFPRINT//paper feed
                 )
             {
-                PSM_MAINTENANCE_PRINTERADJUST info = (PSM_MAINTENANCE_PRINTERADJUST)(object)cleaningInfo;
+                PSM_MAINTENANCE_PRINTERADJUST info = (PSM_MAINTENANCE_PRINTERADJUST)(object)maintenanceInfo;
                 err = PSMSDKLib.PSM_PerformPrinterAdjust(printerHandle, maintenanceID, ref info, pReserved);
             }
             else
