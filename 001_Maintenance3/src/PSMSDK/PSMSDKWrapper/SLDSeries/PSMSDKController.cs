@@ -386,8 +386,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             if (typeof(T) == typeof(PSM_INFO_PRINTER))
             {
                 PSM_INFO_PRINTER info = new PSM_INFO_PRINTER();
-
-                info = new PSM_INFO_PRINTER();
                 err = PSMSDKLib.PSM_GetPrinterInformation(printerHandle, PSM_INFO_ID.PSM_INFO_ID_PRINTER, ref info);
                 tmp = (T)(object)info;
             }
@@ -514,8 +512,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
                 // Integer division drops any partial remainder.
                 IntPtr pcbNeeded = new IntPtr();
                 uint cbNeeded = 0;
-                uint sizePaperSource = 0;
-                sizePaperSource = (uint)Marshal.SizeOf(typeof(PSM_INFO_PAPERSOURCE));
+                uint sizePaperSource = (uint)Marshal.SizeOf(typeof(PSM_INFO_PAPERSOURCE));
                 err = PSMSDKLib.PSM_GetPaperSources(printerHandle, PSM_INFO_ID.PSM_INFO_ID_PAPERSOURCE, null, 0, ref pcbNeeded);
                 cbNeeded = (uint)pcbNeeded;
                 // If the size query succeeds but reports 0 bytes, an empty list is returned. If
@@ -549,8 +546,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             if (typeof(T) == typeof(PSM_INFO_PRINTER))
             {
                 PSM_INFO_PRINTER info = new PSM_INFO_PRINTER();
-
-                info = new PSM_INFO_PRINTER();
                 err = PSMSDKLib.PSM_GetPrinterInformation(printerHandle, PSM_INFO_ID.PSM_INFO_ID_PRINTER, ref info);
                 parameter = (T)(object)info;
             }
@@ -671,8 +666,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
                 // still receives a list, which is empty if either call failed.
                 IntPtr pcbNeeded = new IntPtr();
                 uint cbNeeded = 0;
-                uint sizePaperSource = 0;
-                sizePaperSource = (uint)Marshal.SizeOf(typeof(PSM_INFO_PAPERSOURCE));
+                uint sizePaperSource = (uint)Marshal.SizeOf(typeof(PSM_INFO_PAPERSOURCE));
                 err = PSMSDKLib.PSM_GetPaperSources(printerHandle, PSM_INFO_ID.PSM_INFO_ID_PAPERSOURCE, null, 0, ref pcbNeeded);
                 cbNeeded = (uint)pcbNeeded;
                 if (err == PSMERROR.PSMERROR_NO_ERROR && cbNeeded > 0)
@@ -993,7 +987,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
                 drawRect.nBottom = 0;
             }
 
-            IntPtr pNotifyPrintComplete = IntPtr.Zero;
             PSM_PRINTSETTING_JOB_EX printSettingEx = new PSM_PRINTSETTING_JOB_EX();
             // The extension and page structs each carry their own size, so it is set before they
             // are passed.
@@ -1018,7 +1011,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             //PrintJob
             PSM_PRINT_IMAGE_SOURCE imgSourceType = PSM_PRINT_IMAGE_SOURCE.PSM_PRINT_IMAGE_SOURCE_STREAM;
             int nCopyCount = 1;
-            notifyPrintCompleteEx = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
             if (isCentering)
             {
@@ -1054,8 +1046,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             IntPtr pReserved = new IntPtr();
             IntPtr hPrintSetting2 = IntPtr.Zero;
 
-            IntPtr pNotifyPrintComplete = IntPtr.Zero;
-
             PSM_NOTIFYPRINTCOMPLETION_EX notifyPrintCompleteEx = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
             //BeginJob
             err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyPrintCompleteEx, ref jobsettingex);
@@ -1071,7 +1061,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             //PrintJob
             PSM_PRINT_IMAGE_SOURCE imgSourceType = PSM_PRINT_IMAGE_SOURCE.PSM_PRINT_IMAGE_SOURCE_STREAM;
             int nCopyCount = 1;
-            notifyPrintCompleteEx = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
            err = PSMSDKLib.PSM_PrintRequestEx_forStream(printerHandle, jobID, imgSourceType, imageStream, pReserved, 0, nCopyCount, ref pParam, ref pagesetting);
             if (err != PSMERROR.PSMERROR_NO_ERROR)
@@ -1099,8 +1088,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             IntPtr pReserved = new IntPtr();
             IntPtr hPrintSetting2 = IntPtr.Zero;
 
-            IntPtr pNotifyPrintComplete = IntPtr.Zero;
-
             PSM_NOTIFYPRINTCOMPLETION_EX notifyPrintCompleteEx = hNotifyPrintCompleteEx.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
             //BeginJob
             err = PSMSDKLib.PSM_BeginJobEx(printerHandle, ref printSettings, ref hPrintSetting2, notifyPrintCompleteEx, ref jobsettingex);
@@ -1115,7 +1102,6 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             //PrintJob
             PSM_PRINT_IMAGE_SOURCE imgSourceType = PSM_PRINT_IMAGE_SOURCE.PSM_PRINT_IMAGE_SOURCE_FILE;
             int nCopyCount = 1;
-            notifyPrintCompleteEx = hNotifyPrintDraw.Target as PSM_NOTIFYPRINTCOMPLETION_EX;
 
             IntPtr pFilepathStr = Marshal.StringToHGlobalAuto(printfile);
             err = PSMSDKLib.PSM_PrintRequestEx(printerHandle, jobID, imgSourceType, 
