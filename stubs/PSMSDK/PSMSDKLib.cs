@@ -38,7 +38,7 @@ namespace PSMSDK.PSMSDKWrapper
             public DateTime Installed = DateTime.Now;
             public PSM_STATUS Status = PSM_STATUS.PSM_STATUS_STANDBY;
             // Indexed by PSM_INK_ID; light magenta is already low.
-            public int[] Ink = new int[] { 100, 90, 80, 10, 70, 60, 0, 0 };
+            public int[] Ink = new int[] { 100, 90, 80, INK_LOW, 70, 60, 0, 0 };
             public int MaintenanceTank = 100;
             public uint TotalPrints;
             public List<PSM_INFO_PAPERSOURCE> Sources = new List<PSM_INFO_PAPERSOURCE>();

@@ -1006,7 +1006,7 @@ namespace PSMSDK.PSMSDKWrapper.SLDSeries
             PSM_PRINTSETTING_PAGE printSettingsPage = new PSM_PRINTSETTING_PAGE();
             printSettingsPage.nStructureSize = Marshal.SizeOf(typeof(PSM_PRINTSETTING_PAGE));
             printSettingsPage.nDrawOption = 0;
-            printSettingsPage.nImageOrientation = 1;
+            printSettingsPage.nImageOrientation = (int)PSM_ORIENTATION_TYPE.ORIENTATION_VERTICAL;
 
             //PrintJob
             PSM_PRINT_IMAGE_SOURCE imgSourceType = PSM_PRINT_IMAGE_SOURCE.PSM_PRINT_IMAGE_SOURCE_STREAM;
