@@ -148,7 +148,7 @@ namespace Maintenance3
         }
 
         /// <summary>
-        /// Checks the box with the first commit's NumberValidationRule and, for a whole number,
+        /// Checks the box with NumberValidationRule and, for a whole number,
         /// hands it on; otherwise shows why and puts the focus on the box.
         /// </summary>
         private bool IsNumber(TextBox box, double min, double max, string label, out int value)
