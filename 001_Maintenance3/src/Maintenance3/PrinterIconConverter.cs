@@ -69,27 +69,27 @@ namespace Maintenance3
 
                 switch ((value as InkInfo).ID)
                 {
-                    case 1:
+                    case (int)MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_Y:
                         iconUri = new Uri("pack://application:,,,/icon/InkY.png", UriKind.Absolute);
                         break;
 
-                    case 2:
+                    case (int)MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_LC:
                         iconUri = new Uri("pack://application:,,,/icon/InkLC.png", UriKind.Absolute);
                         break;
 
-                    case 3:
+                    case (int)MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_C:
                         iconUri = new Uri("pack://application:,,,/icon/InkC.png", UriKind.Absolute);
                         break;
 
-                    case 4:
+                    case (int)MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_LM:
                         iconUri = new Uri("pack://application:,,,/icon/InkLM.png", UriKind.Absolute);
                         break;
 
-                    case 5:
+                    case (int)MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_BK:
                         iconUri = new Uri("pack://application:,,,/icon/InkBK.png", UriKind.Absolute);
                         break;
 
-                    case 6:
+                    case (int)MNT_CLEANING_COLOR_POSITION.MNT_COLORINDEX_M:
                         iconUri = new Uri("pack://application:,,,/icon/InkM.png", UriKind.Absolute);
                         break;
 
