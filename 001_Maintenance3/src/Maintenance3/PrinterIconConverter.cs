@@ -163,18 +163,4 @@ namespace Maintenance3
 
         #endregion
     }
-
-
-    /// <summary>
-    /// Values match the library's mode enum, 2 and 3 included, with 1 unused; 4 and 5 exist only on
-    /// this side and have no library counterpart.
-    /// </summary>
-    public enum MNT_AUTONOZZLECHECK3_MODE_TYPE
-    {
-        MNT_AUTONOZZLECHECK3_MODE_OFF = 0,  // オフ	
-        MNT_AUTONOZZLECHECK3_MODE_STD = 2,  // 有効
-        MNT_AUTONOZZLECHECK3_MODE_HIGHQUALITY = 3,	// 有効高画質
-        MNT_AUTONOZZLECHECK3_MODE_FACTORYRESET = 4,  // 工出動作(内部で使用)
-        MNT_AUTONOZZLECHECK3_MODE_CUSTOM = 5,  // カスタム(内部で使用)
-    }    
 }
