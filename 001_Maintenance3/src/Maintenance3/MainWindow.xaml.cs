@@ -162,10 +162,10 @@ namespace Maintenance3
             this.dataGrid.SelectedItems.Clear();    // ①選択しているプリンターを外す
             foreach (Clipper item in Model.ClipperList)
             {
-                // The casts to object make this a reference comparison, so only the selected
+                // A reference comparison (Clipper has no == of its own), so only the selected
                 // instance is picked. With nothing selected, targetModel is null and every printer
                 // is deselected.
-                if ((object)item == (object)targetModel)
+                if (item == targetModel)
                 {
                     item.IsSelected = true;
                     this.dataGrid.SelectedItems.Add(item);

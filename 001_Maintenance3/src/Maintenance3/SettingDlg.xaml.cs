@@ -410,7 +410,7 @@ namespace Maintenance3
 					n = 0;
 					break;
 				default:
-					n = (int)(inkInfo.nRemain / 10) + 1;
+					n = inkInfo.nRemain / 10 + 1;
 					break;
 			}
 			return (new String('*',n) + new String('_',11 - n));
