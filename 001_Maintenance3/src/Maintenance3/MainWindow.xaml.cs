@@ -115,17 +115,15 @@ namespace Maintenance3
             // added ones, so an item in both ends up selected.
             foreach (object item in e.RemovedItems)
             {
-                if (item is Clipper)
+                if (item is Clipper model)
                 {
-                    Clipper model = (item as Clipper);
                     model.IsSelected = false;
                 }
             }
             foreach (object item in e.AddedItems)
             {
-                if (item is Clipper)
+                if (item is Clipper model)
                 {
-                    Clipper model = (item as Clipper);
                     model.IsSelected = true;
                 }
             }
@@ -135,17 +133,15 @@ namespace Maintenance3
         {
             foreach (object item in e.RemovedItems)
             {
-                if (item is Clipper)
+                if (item is Clipper model)
                 {
-                    Clipper model = (item as Clipper);
                     model.IsSelected = false;
                 }
             }
             foreach (object item in e.AddedItems)
             {
-                if (item is Clipper)
+                if (item is Clipper model)
                 {
-                    Clipper model = (item as Clipper);
                     model.IsSelected = true;
                 }
             }
