@@ -11,7 +11,7 @@ namespace Maintenance3
     {
         private string name;
         private string sn;
-        private string fmver;
+        private string fwver;
         private string comment;
 
         public string Name
@@ -39,18 +39,17 @@ namespace Maintenance3
         }
 
         /// <summary>
-        /// The backing field is named fmver, but the property is FWVer; both hold the firmware
-        /// version.
+        /// The firmware version.
         /// </summary>
         public string FWVer
         {
             get
             {
-                return fmver;
+                return fwver;
             }
             set
             {
-                SetProperty(ref fmver, value);
+                SetProperty(ref fwver, value);
             }
         }
 

@@ -426,7 +426,7 @@ namespace Maintenance3
             // Only left Shift with F5 reloads the printer information.
             if (e.Key == Key.F5 && Keyboard.IsKeyDown(Key.LeftShift))
             {
-                this.Model.RefleshPrinterInfo();
+                this.Model.RefreshPrinterInfo();
             }
         }
         #endregion //private method...

@@ -74,7 +74,7 @@ namespace Maintenance3
         /// <summary>
         /// Reads the information of every printer again.
         /// </summary>
-        public void RefleshPrinterInfo()
+        public void RefreshPrinterInfo()
         {
             foreach (Clipper printer in ClipperList)
             {

@@ -41,7 +41,7 @@ namespace Maintenance3
 
 		public Clipper CurrentPrinter { get; set; }
 		public SaveFileInfo SaveFile { get; private set; } = new SaveFileInfo();
-		private string ModeName
+		private string ProductName
 		{
 			get
 			{
@@ -86,7 +86,7 @@ namespace Maintenance3
 			SaveFile.Date = DateTime.Now;
 			// The format yyyyMMdd_HHmm has minute resolution, so two saves in the same minute
 			// propose the same file name.
-			var fileName = ModeName + "_" + SaveFile.Date.ToString("yyyyMMdd_HHmm") + ".zip";
+			var fileName = ProductName + "_" + SaveFile.Date.ToString("yyyyMMdd_HHmm") + ".zip";
 			var selectFolder = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
 			var selected = App.Current.SelectSaveFile(
 					Properties.Resources.Str_Msg_PrinterReady, //InfoMessage
@@ -133,7 +133,7 @@ namespace Maintenance3
 		{
 			if(CurrentPrinter == null || Processing) return;
 			SaveFile.Date = DateTime.Now;
-			var fileName = ModeName + "_" + SaveFile.Date.ToString("yyyyMMdd_HHmm") + ".pdf";
+			var fileName = ProductName + "_" + SaveFile.Date.ToString("yyyyMMdd_HHmm") + ".pdf";
 			var selected = App.Current.SelectSaveFile(
 					Properties.Resources.Str_Msg_PrinterReady,
 					Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory),
@@ -184,10 +184,10 @@ namespace Maintenance3
 		/// Returns false when the template is missing or writing fails. The caller then shows
 		/// Str_Msg_ErrorWrite.
 		/// </summary>
-		private bool CreateStatusSheet(IntPtr handle, String templateFilePath,PSMSDK.PSMSDKWrapper.Define.PSM_MAINTENANCE_RETURN_STATUSSHEET pInfo)
+		private bool CreateStatusSheet(IntPtr handle, String templateResourceName,PSMSDK.PSMSDKWrapper.Define.PSM_MAINTENANCE_RETURN_STATUSSHEET pInfo)
 		{
 			String htmlContent;
-			using(var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(templateFilePath))
+			using(var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(templateResourceName))
 			{
 				if(stream == null) {
 					MessageBox.Show(Properties.Resources.Str_Msg_ErrorWrite, App.AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
