@@ -133,21 +133,21 @@ namespace Maintenance3
         /// <summary>
         /// プリンター情報の変更通知のイベントハンドラーです。
         /// </summary>
-        private void PrinterChangedHandler(PSM_PRINTERCHANGEDINFO in_PrinterChangednfo)
+        private void PrinterChangedHandler(PSM_PRINTERCHANGEDINFO in_PrinterChangedInfo)
         {
            
             // Any other result leaves complete unchanged but still closes the dialog.
-            if (in_PrinterChangednfo.CompleteResult == PSM_PRINTERCHANGED_RESULT.PSM_PRINTERCHANGED_COMPLETE_RESULT_FAILED)
+            if (in_PrinterChangedInfo.CompleteResult == PSM_PRINTERCHANGED_RESULT.PSM_PRINTERCHANGED_COMPLETE_RESULT_FAILED)
             {
                 //失敗した場合は本処理完了ではない
                 complete = false;
             }
-            else if (in_PrinterChangednfo.CompleteResult == PSM_PRINTERCHANGED_RESULT.PSM_PRINTERCHANGED_COMPLETE_RESULT_SUCCESS)
+            else if (in_PrinterChangedInfo.CompleteResult == PSM_PRINTERCHANGED_RESULT.PSM_PRINTERCHANGED_COMPLETE_RESULT_SUCCESS)
             {
                 //成功した場合は本処理完了
                 complete = true;
             }
-            else if (in_PrinterChangednfo.CompleteResult == PSM_PRINTERCHANGED_RESULT.PSM_PRINTERCHANGED_COMPLETE_RESULT_PCREBOOT)
+            else if (in_PrinterChangedInfo.CompleteResult == PSM_PRINTERCHANGED_RESULT.PSM_PRINTERCHANGED_COMPLETE_RESULT_PCREBOOT)
             {
                 //成功した場合でもPC再起動を行わないといけないので
                 //その情報を上位層に通知する
