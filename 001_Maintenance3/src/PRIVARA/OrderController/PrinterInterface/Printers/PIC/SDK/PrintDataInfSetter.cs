@@ -91,9 +91,9 @@ namespace PRIVARA.OrderController.PrinterInterface.Printers.PIC.SDK
             // Intersect keeps definedIDs order, so listed IDs present in the dictionary are
             // written first and in that order. All other IDs follow in dictionary order.
             // unsupportedIDs filters only those others, so keep it disjoint from definedIDs.
-            var definesingIDsAndRestIDs = definedIDs.Intersect(in_infEx.Keys);
-            var restIDs = in_infEx.Keys.Where(k => !unsupportedIDs.Contains(k) && !definesingIDsAndRestIDs.Contains(k));
-            var setAccessKeys = definesingIDsAndRestIDs.Concat(restIDs);
+            var presentDefinedIDs = definedIDs.Intersect(in_infEx.Keys);
+            var restIDs = in_infEx.Keys.Where(k => !unsupportedIDs.Contains(k) && !presentDefinedIDs.Contains(k));
+            var setAccessKeys = presentDefinedIDs.Concat(restIDs);
             var ret = Error.Success;
             foreach (var id in setAccessKeys)
             {

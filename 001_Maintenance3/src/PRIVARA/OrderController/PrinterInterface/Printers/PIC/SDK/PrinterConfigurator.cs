@@ -95,11 +95,11 @@ namespace PRIVARA.OrderController.PrinterInterface.Printers.PIC.SDK
             }
         }
 
-        public bool GetMediaInfo(PRIVARA.OrderController.PIC.Source source, ref Dictionary<int, string> _mediaList, ref Size out_minSize, ref Size out_maxSize)
+        public bool GetMediaInfo(PRIVARA.OrderController.PIC.Source source, ref Dictionary<int, string> out_mediaList, ref Size out_minSize, ref Size out_maxSize)
         {
             // A fresh dictionary is assigned, so the one the caller passed in is never modified.
-            _mediaList = new Dictionary<int, string>();
-            this._sdk.GetMediaInfo(source, this._printerName, ref _mediaList, ref out_minSize, ref out_maxSize);
+            out_mediaList = new Dictionary<int, string>();
+            this._sdk.GetMediaInfo(source, this._printerName, ref out_mediaList, ref out_minSize, ref out_maxSize);
             return true;
         }
 
