@@ -106,7 +106,7 @@ namespace Maintenance3
             {
                 printer.CisSetting = new CISSetting()
                 {
-                    PresetID = (MNT_AUTONOZZLECHECK_MODE_TYPE)(int)nozzleCheck.eMode,
+                    PresetID = (MNT_AUTONOZZLECHECK_MODE_TYPE)nozzleCheck.eMode,
                     Param1 = nozzleCheck.eJob,
                     Param2 = (int)nozzleCheck.unImageCheck,
                     Param3 = nozzleCheck.eComplementary,
