@@ -371,9 +371,9 @@ namespace Maintenance3
                     {
                         PSM_MAINTENANCE_NOZZLECHECK maintenanceInfo = new PSM_MAINTENANCE_NOZZLECHECK();
                         maintenanceInfo.unStructureSize = (uint)Marshal.SizeOf(typeof(PSM_MAINTENANCE_NOZZLECHECK));
-                        // Needs a PSM_PAPERSOURCE_TYPE value selected in cmbPaperSoruce, because
+                        // Needs a PSM_PAPERSOURCE_TYPE value selected in cmbPaperSource, because
                         // the unboxing cast throws on null or on any other type.
-                        maintenanceInfo.ePaperSource = (PSM_PAPERSOURCE_TYPE)this.cmbPaperSoruce.SelectedItem;
+                        maintenanceInfo.ePaperSource = (PSM_PAPERSOURCE_TYPE)this.cmbPaperSource.SelectedItem;
                         ret = PSMSDKController.Instance.MaintenancePrinter(model.Handle, maintenanceId, maintenanceInfo);
                     }
                     else

@@ -129,7 +129,7 @@ namespace Maintenance3
 		/// box. The PDF is written when the printer reports the sheet done
 		/// (MaintenanceCompletedHandler).
 		/// </summary>
-		private void BtnGetStatutSheet_Click(object sender, RoutedEventArgs e)
+		private void BtnGetStatusSheet_Click(object sender, RoutedEventArgs e)
 		{
 			if(CurrentPrinter == null || Processing) return;
 			SaveFile.Date = DateTime.Now;
