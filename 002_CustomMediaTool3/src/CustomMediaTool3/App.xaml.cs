@@ -81,11 +81,11 @@ namespace CustomMediaTool3
 
       if (IsOperator == false)
       {
-        app.Startup += new StartupEventHandler(App_StartupOperator);
+        app.Startup += new StartupEventHandler(App_StartupMainWindowSub);
       }
       else
       {
-        app.Startup += new StartupEventHandler(App_StartupAdmin);
+        app.Startup += new StartupEventHandler(App_StartupMainWindow);
       }
       app.Run();
     }
@@ -99,13 +99,13 @@ namespace CustomMediaTool3
       }
     }
 
-    static void App_StartupAdmin(object sender, StartupEventArgs e)
+    static void App_StartupMainWindow(object sender, StartupEventArgs e)
     {
       var window = new MainWindow();
       window.Show();
     }
 
-    static void App_StartupOperator(object sender, StartupEventArgs e)
+    static void App_StartupMainWindowSub(object sender, StartupEventArgs e)
     {
       var window = new MainWindowSub();
       window.Show();

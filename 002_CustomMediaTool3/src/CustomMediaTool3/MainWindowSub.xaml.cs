@@ -40,7 +40,7 @@ namespace CustomMediaTool3
         public MainWindowSub()
         {
             InitializeComponent();
-            this.Loaded += MainWindow_Loaded;
+            this.Loaded += Window_Loaded;
             this.DataContext = App.Current.Model;
         }
 
@@ -51,7 +51,7 @@ namespace CustomMediaTool3
         }
 
         //メニューにExport機能を追加
-        private void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // With bRevert 0 this returns the window's own copy of the system menu, which can be
             // changed.
