@@ -131,7 +131,7 @@ namespace CustomMediaTool3
             // PaperDefTool.exe must sit beside this assembly.
             var cmd = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\PaperDefTool.exe";
 
-            AsyncProcTest2(cmd, EncodeCommandLineValue(CmdArg));
+            StartProcess(cmd, EncodeCommandLineValue(CmdArg));
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace CustomMediaTool3
             return value;
         }
 
-        private void AsyncProcTest2(string cmd, string arg)
+        private void StartProcess(string cmd, string arg)
         {
             Process = new Process();
             Process.StartInfo.CreateNoWindow = true;
