@@ -55,8 +55,7 @@ namespace CustomMediaTool3
         {
             get
             {
-                string path = Path.GetTempPath() + this.ModeName + "\\Temp\\CustomMediaTool\\";
-                return path;
+                return Path.GetTempPath() + this.ModeName + "\\Temp\\CustomMediaTool\\";
             }
         }
 
@@ -131,8 +130,7 @@ namespace CustomMediaTool3
             {
                 // SortedAllMedias and LocalAndUserMedias build a new collection on every get.
                 // Edits made to the returned collection do not reach allMedias.
-                var ret = new DispatchObservableCollection<MediaInfo>(allMedias.OrderBy(i => i.UINumber));
-                return ret;
+                return new DispatchObservableCollection<MediaInfo>(allMedias.OrderBy(i => i.UINumber));
             }
         }
 
@@ -140,9 +138,7 @@ namespace CustomMediaTool3
         {
             get
             {
-                var list = this.allMedias.Where((x) => { return x.IsBaseMedia != true; });
-                var collection = new DispatchObservableCollection<MediaInfo>(list);
-                return collection;
+                return new DispatchObservableCollection<MediaInfo>(this.allMedias.Where((x) => { return x.IsBaseMedia != true; }));
             }
         }
 
@@ -637,8 +633,7 @@ namespace CustomMediaTool3
 
             Header header = new Header();
             header.DeviceID = this.DeviceID;
-            var buf = this.FormatVersions.ToArray();
-            header.FormatVersion = (string.Join(".", buf));
+            header.FormatVersion = string.Join(".", this.FormatVersions.ToArray());
             header.MediaVersion = this.MediaVersion;
             
             //User Define Paper Numberを最新化しておく
@@ -704,8 +699,7 @@ namespace CustomMediaTool3
 
             Header header = new Header();
             header.DeviceID = this.DeviceID;
-            var buf = this.FormatVersions.ToArray();
-            header.FormatVersion = (string.Join(".", buf));
+            header.FormatVersion = string.Join(".", this.FormatVersions.ToArray());
             header.MediaVersion = this.MediaVersion;
 
             //User Define Paper Numberを最新化しておく
@@ -826,7 +820,7 @@ namespace CustomMediaTool3
             ProgressDlg prdlg = new ProgressDlg();
             prdlg.Owner = wnd;
             prdlg.CmdArg=DriverPaperIniFile;
-            bool? res = prdlg.ShowDialog();
+            prdlg.ShowDialog();
             wnd.IsEnabled = true;
             wnd.Close();
         }
@@ -999,7 +993,6 @@ namespace CustomMediaTool3
                 MessageBox.Show(string.Format(Properties.Resources.Str_Msg_ErrorAddMedia, App.Current.UserDefinePaperMax), App.Current.AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 return;
             }
-            media.BaseMediaID = media.BaseMediaID;
             media.FirmID = id;
             media.UINumber = uinum;
             // An empty ink list becomes the 0, 0, 0 that loading gives an entry without InkDuty.

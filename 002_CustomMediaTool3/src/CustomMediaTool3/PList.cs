@@ -162,8 +162,7 @@ namespace CustomMediaTool3
 			}
 			if (value is bool)
 			{
-				bool flag = (bool)value;
-				if (flag)
+				if ((bool)value)
 				{
 					return new XElement("true");
 				}

@@ -84,8 +84,7 @@ namespace CustomMediaTool3
         {
             get
             {
-                WindowInteropHelper Win32Process = new WindowInteropHelper(this);
-                return Win32Process.Handle;
+                return new WindowInteropHelper(this).Handle;
             }
         }
         private readonly Regex _commandLineEscapePattern = new Regex(@"(\\*)""");
@@ -126,8 +125,6 @@ namespace CustomMediaTool3
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            var hWnd = new WindowInteropHelper(this);
-
             // PaperDefTool.exe must sit beside this assembly.
             var cmd = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\PaperDefTool.exe";
 
