@@ -43,7 +43,7 @@ namespace CustomMediaTool3
             allMedias.CollectionChanged += this.OnMediaCollectionChanged;
         }
 
-        private string ModeName
+        private string ModelName
         {
             get
             {
@@ -55,7 +55,7 @@ namespace CustomMediaTool3
         {
             get
             {
-                return Path.GetTempPath() + this.ModeName + "\\Temp\\CustomMediaTool\\";
+                return Path.GetTempPath() + this.ModelName + "\\Temp\\CustomMediaTool\\";
             }
         }
 
@@ -347,7 +347,7 @@ namespace CustomMediaTool3
         private void SetEnName(UIElement parameter)
         {
             DataGrid datagrid = (DataGrid)parameter;
-            DataGridCellsPresenter uIElement;
+            DataGridCellsPresenter cellsPresenter;
             DataGridCell dataGridCell;
             DataGridCell dataGridCellName;
             string nameEn = null;
@@ -357,13 +357,13 @@ namespace CustomMediaTool3
                 // Rows come from the item container generator, so only realised rows are
                 // reachable. With virtualisation on, a row that was never shown returns null and
                 // the cast below fails.
-                uIElement = GetVisualChild<DataGridCellsPresenter>((DataGridRow)datagrid.ItemContainerGenerator.ContainerFromIndex(i));
-                dataGridCell = (DataGridCell)uIElement.ItemContainerGenerator.ContainerFromIndex(0);
+                cellsPresenter = GetVisualChild<DataGridCellsPresenter>((DataGridRow)datagrid.ItemContainerGenerator.ContainerFromIndex(i));
+                dataGridCell = (DataGridCell)cellsPresenter.ItemContainerGenerator.ContainerFromIndex(0);
                 // Column 0 holds the language and column 1 the localized name, so the cell indexes
                 // depend on the grid's column order.
                 if (FindVisualChild<TextBox>(dataGridCell, "Lang").Text == "en")
                 {
-                    dataGridCellName = (DataGridCell)uIElement.ItemContainerGenerator.ContainerFromIndex(1);
+                    dataGridCellName = (DataGridCell)cellsPresenter.ItemContainerGenerator.ContainerFromIndex(1);
                     nameEn = FindVisualChild<TextBox>(dataGridCellName, "LocalizedName").Text;
                     break;
                 }
@@ -376,8 +376,8 @@ namespace CustomMediaTool3
             //名前を更新する
             for (int i = 0; i < count; ++i)
             {
-                uIElement = GetVisualChild<DataGridCellsPresenter>((DataGridRow)datagrid.ItemContainerGenerator.ContainerFromIndex(i));
-                dataGridCell = (DataGridCell)uIElement.ItemContainerGenerator.ContainerFromIndex(1);
+                cellsPresenter = GetVisualChild<DataGridCellsPresenter>((DataGridRow)datagrid.ItemContainerGenerator.ContainerFromIndex(i));
+                dataGridCell = (DataGridCell)cellsPresenter.ItemContainerGenerator.ContainerFromIndex(1);
                 FindVisualChild<TextBox>(dataGridCell, "LocalizedName").Text = nameEn;
             }
         }
@@ -395,18 +395,18 @@ namespace CustomMediaTool3
 
         public bool UpdateDatagrid(DataGrid element)
         {
-            DataGridCellsPresenter visualChild;
-            DataGridCell uIElement;
+            DataGridCellsPresenter cellsPresenter;
+            DataGridCell cell;
             TextBox tb;
             for (int i = 0; i < element.Items.Count; ++i)
             {
-                visualChild = GetVisualChild<DataGridCellsPresenter>((DataGridRow)element.ItemContainerGenerator.ContainerFromIndex(i));
+                cellsPresenter = GetVisualChild<DataGridCellsPresenter>((DataGridRow)element.ItemContainerGenerator.ContainerFromIndex(i));
 
                 // 列ごとのTextBoxの値を反映する
                 for (int j = 0; j < element.Columns.Count; j++)
                 {
-                    uIElement = (DataGridCell)visualChild.ItemContainerGenerator.ContainerFromIndex(j);
-                    tb = FindVisualChild<TextBox>(uIElement, "LocalizedName");
+                    cell = (DataGridCell)cellsPresenter.ItemContainerGenerator.ContainerFromIndex(j);
+                    tb = FindVisualChild<TextBox>(cell, "LocalizedName");
                     if (tb != null)
                     {
                         BindingExpression bexp = BindingOperations.GetBindingExpression(tb, TextBox.TextProperty);
@@ -476,9 +476,9 @@ namespace CustomMediaTool3
             // [2] ID, [4]-[6] C/M/Y ink, [7] base ID, [8] ICC path, [9] the names grid. Slot [3]
             // is not read, and paper length is parsed from the constant "0".
             bool? use = (bool?)parameter[0];
-            bool? baseMedaia = (bool?)parameter[1];
-            string Id = ((string)parameter[2]);
-            string inkk = "0";
+            bool? isBaseMedia = (bool?)parameter[1];
+            string idText = (string)parameter[2];
+            string paperLengthText = "0";
             string inkc = (string)parameter[4];
             string inkm = (string)parameter[5];
             string inky = (string)parameter[6];
@@ -488,7 +488,7 @@ namespace CustomMediaTool3
             DataGrid datagrid = (DataGrid)parameter[9];
 
             int id;
-            if (string.IsNullOrEmpty(Id) || !int.TryParse(Id, out id))
+            if (string.IsNullOrEmpty(idText) || !int.TryParse(idText, out id))
             {
                 MessageBox.Show(Properties.Resources.Str_Msg_ErrorInput, App.Current.AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 this.StatusBarMsg = Properties.Resources.Str_Msg_ErrorUpdate;
@@ -496,7 +496,7 @@ namespace CustomMediaTool3
             }
 
             int paperlen;
-            if (!int.TryParse(inkk, out paperlen))
+            if (!int.TryParse(paperLengthText, out paperlen))
             {
                 paperlen = 0;
             }
@@ -536,7 +536,7 @@ namespace CustomMediaTool3
 
             // A base-type entry keeps no ink amounts and no paper length, and becomes its own
             // base, since BaseMediaID is set to the entered ID.
-            if ((baseMedaia == true))
+            if ((isBaseMedia == true))
             {
                 //ベースタイプ
                 if (media.InkDuty.Count > 0)
@@ -622,11 +622,11 @@ namespace CustomMediaTool3
             }
             // The suggested file name is the device ID without "Series", then a timestamp and
             // .paper.
-            string drv = this.DeviceID.Replace("Series", "");
-            drv = drv + "-" + DateTime.Now.ToString("yyyyMMdd_HHmm") + ".paper";
+            string defaultName = this.DeviceID.Replace("Series", "");
+            defaultName = defaultName + "-" + DateTime.Now.ToString("yyyyMMdd_HHmm") + ".paper";
 
-            string SrcFilePath = App.Current.SelectSaveFile(null, System.Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), Properties.Resources.Str_Com_CMFileFilter, drv, null);
-            if (SrcFilePath == null)
+            string dstFilePath = App.Current.SelectSaveFile(null, System.Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), Properties.Resources.Str_Com_CMFileFilter, defaultName, null);
+            if (dstFilePath == null)
             {
                 return;
             }
@@ -657,8 +657,8 @@ namespace CustomMediaTool3
             }
 
             //圧縮
-            string workdir = TempPath + Path.GetFileNameWithoutExtension(SrcFilePath);
-            if (DoZip(workdir, SrcFilePath))
+            string workdir = TempPath + Path.GetFileNameWithoutExtension(dstFilePath);
+            if (DoZip(workdir, dstFilePath))
             {
                 this.StatusBarMsg = Properties.Resources.Str_Msg_Save;
             }
@@ -670,7 +670,7 @@ namespace CustomMediaTool3
 
             // Only the file name is kept, even though OpenFile stores the full path in the same
             // property.
-            DotPaperFilePath = Path.GetFileName(SrcFilePath);
+            DotPaperFilePath = Path.GetFileName(dstFilePath);
         }
 
         /// <summary>送信コマンド</summary>
@@ -754,26 +754,26 @@ namespace CustomMediaTool3
                 foreach (string key in mediaDefinition.Keys)
                 {
                     PList list=mediaDefinition[key];
-                    int state = -1;
+                    int uiNumber = -1;
                     if (list.ContainsKey("UINumber")) {
-                        state = list["UINumber"];
+                        uiNumber = list["UINumber"];
                     }
-                    if (0 <= state) {
-                        if(state != outputNumber){
+                    if (0 <= uiNumber) {
+                        if(uiNumber != outputNumber){
                             //出力値と違う場合に修正する
-                            state = outputNumber;
+                            uiNumber = outputNumber;
                         }
                         outputNumber++;
                         
-                        file.WriteLine("[UINumber" + state + "]");
+                        file.WriteLine("[UINumber" + uiNumber + "]");
                         file.WriteLine("MediaDefinition=" + key);
                         // All detail lines are written only when MediaName exists. Without it the
                         // section holds just its number and key.
                         if (list.ContainsKey("MediaName")) {
-                            PList menus = list["MediaName"];
-                            foreach (var menu in menus.Keys)
+                            PList names = list["MediaName"];
+                            foreach (var lang in names.Keys)
                             {
-                                file.WriteLine("MediaName_" + menu + "=" + menus[menu]);
+                                file.WriteLine("MediaName_" + lang + "=" + names[lang]);
                             }
                             if (list.ContainsKey("IsBaseMedia")) {
                                 file.WriteLine("IsBaseMedia=true");
@@ -951,7 +951,7 @@ namespace CustomMediaTool3
             // Slot [2] arrives as a double, such as from a slider, and is cast to an int. It
             // overwrites only the Normal ink level, slot [1]. A source with an empty ink list, as
             // Apply leaves a base entry, gives 0.
-            int? black = parameter[2] == DependencyProperty.UnsetValue ? (srcmedia.InkDuty.Count > 0 ? srcmedia.InkDuty[1] : 0) : (int?)((double)parameter[2]); // 本体の重ね打ち量削減値
+            int? normalInkDuty = parameter[2] == DependencyProperty.UnsetValue ? (srcmedia.InkDuty.Count > 0 ? srcmedia.InkDuty[1] : 0) : (int?)((double)parameter[2]); // 本体の重ね打ち量削減値
 
             // The cap counts only entries already typed as UserMedia.
             if (this.AllMedias.Where((x) => { return x.MediaType == MediaType.UserMedia; }).Count() >= App.Current.UserDefinePaperMax)
@@ -1000,7 +1000,7 @@ namespace CustomMediaTool3
             {
                 media.InkDuty.AddRange(new int?[] { 0, 0, 0 });
             }
-            media.InkDuty[1] = black;
+            media.InkDuty[1] = normalInkDuty;
             media.Name = name;
             media.IsEnabled = true;
             media.MediaType = MediaType.UserMedia;
@@ -1114,7 +1114,7 @@ namespace CustomMediaTool3
         #endregion
 
         #region 共通
-        public bool LoadMediaList(string srcpath, ref DispatchObservableCollection<MediaInfo> madiainfolist, ref Header header)
+        public bool LoadMediaList(string srcpath, ref DispatchObservableCollection<MediaInfo> mediaInfoList, ref Header header)
         {
             string fileExt = @"^.+\.xml";
             if (!Regex.IsMatch(srcpath, fileExt))
@@ -1162,13 +1162,13 @@ namespace CustomMediaTool3
             header.FormatVersion = ver;
 
             PList mediaDefinition = plist["MediaDefinition"];
-            foreach (string media in mediaDefinition.Keys)
+            foreach (string key in mediaDefinition.Keys)
             {
-                PList plistInfo = mediaDefinition[media];
+                PList plistInfo = mediaDefinition[key];
 
                 // Media keys must be integers. A key that is not a number throws here, and
                 // LoadMediaList has no catch of its own.
-                var firm = Int32.Parse(media);
+                var firm = Int32.Parse(key);
 
                 int uinum = App.Current.UnUseItemNum;
                 if (plistInfo.ContainsKey("UINumber"))
@@ -1306,26 +1306,26 @@ namespace CustomMediaTool3
                     {
                         paperlen = 0;
                     }
-                    tmplist.Add(new MediaInfo() { FirmID = Int32.Parse(media), Lang = lang, IsEnabled=enable, MediaType=mediaType, BaseMediaID=bmediaid, UINumber=uinum, InkDuty=inkdutys, IccProfilePath=iccprofilepath, NameList = namelist,PaperLength = paperlen});
+                    tmplist.Add(new MediaInfo() { FirmID = Int32.Parse(key), Lang = lang, IsEnabled=enable, MediaType=mediaType, BaseMediaID=bmediaid, UINumber=uinum, InkDuty=inkdutys, IccProfilePath=iccprofilepath, NameList = namelist,PaperLength = paperlen});
                 }
             }
 
             // An empty result leaves the caller's list untouched but still reports success.
             if (tmplist.Count > 0)
             {
-                madiainfolist.Clear();
+                mediaInfoList.Clear();
                 // Entries are handed back sorted by UINumber, so disabled entries fall wherever
                 // UnUseItemNum sorts.
                 var view = new DispatchObservableCollection<MediaInfo>(tmplist.OrderBy(x => x.UINumber, new EmptyStringsAreLast()));
                 foreach (var media in view)
                 {
-                    madiainfolist.Add(media);
+                    mediaInfoList.Add(media);
                 }
             }
             return true;
         }
 
-        public bool SaveMediaList(string dstpath, DispatchObservableCollection<MediaInfo> madiainfolist, Header header, ref PList dotpaper)
+        public bool SaveMediaList(string dstpath, DispatchObservableCollection<MediaInfo> mediaInfoList, Header header, ref PList dotpaper)
         {
             //DotPaper
             foreach (var info in header.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
@@ -1336,7 +1336,7 @@ namespace CustomMediaTool3
             }
 
             PList mediaDefinition = new PList();
-            foreach(var media in madiainfolist)
+            foreach(var media in mediaInfoList)
             {
                 PList medialist = new PList();
                 if (media.IsEnabled)

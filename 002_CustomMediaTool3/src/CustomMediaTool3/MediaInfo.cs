@@ -44,9 +44,9 @@ namespace CustomMediaTool3
             if (inkDuty != null)
             {
                 media.inkDuty = new List<int?>();
-                foreach(var id in inkDuty)
+                foreach(var duty in inkDuty)
                 {
-                    media.inkDuty.Add(id);
+                    media.inkDuty.Add(duty);
                 }
             }
             return media;
