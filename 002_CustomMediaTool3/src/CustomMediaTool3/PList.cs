@@ -50,12 +50,12 @@ namespace CustomMediaTool3
 			{
 				return false;
 			}
-			XElement xElement2 = xElement.Element("dict");
-			if (xElement2 == null)
+			XElement dictElement = xElement.Element("dict");
+			if (dictElement == null)
 			{
 				return false;
 			}
-			IEnumerable<XElement> elements = xElement2.Elements();
+			IEnumerable<XElement> elements = dictElement.Elements();
 			this.Parse(this, elements);
 			return true;
 		}
@@ -117,9 +117,9 @@ namespace CustomMediaTool3
 		{
 			XDocument xDocument = new XDocument(new XDeclaration("1.0", "utf-8", null), new object[0]);
 			XElement xElement = new XElement("plist", new XAttribute("version", "1.0"));
-			XElement xElement2 = new XElement("dict");
-			this.Append(xElement2, this.ToList<KeyValuePair<string, object>>());
-			xElement.Add(xElement2);
+			XElement dictElement = new XElement("dict");
+			this.Append(dictElement, this.ToList<KeyValuePair<string, object>>());
+			xElement.Add(dictElement);
 			xDocument.Add(xElement);
 			xDocument.Save(file);
 		}
@@ -184,9 +184,9 @@ namespace CustomMediaTool3
 					// unrecognised element names.
 					throw new ArgumentException("Unsupported");
 				}
-				XElement xElement2 = new XElement("dict");
-				this.Append(xElement2, (dynamic)value);
-				return xElement2;
+				XElement dictElement = new XElement("dict");
+				this.Append(dictElement, (dynamic)value);
+				return dictElement;
 			}
 		}
 	}
