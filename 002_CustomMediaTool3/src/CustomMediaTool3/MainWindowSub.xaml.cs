@@ -28,7 +28,7 @@ namespace CustomMediaTool3
         [DllImport("user32.dll", EntryPoint = "GetSystemMenu")]
         private static extern IntPtr GetSystemMenu(IntPtr hWnd, int bRevert);
         [DllImport("user32.dll", EntryPoint = "AppendMenu")]
-        private static extern int AppendMenu(IntPtr hMenu, int Flagsw, int IDNewItem, string lpNewItem);
+        private static extern int AppendMenu(IntPtr hMenu, int uFlags, int IDNewItem, string lpNewItem);
 
         public event PropertyChangedEventHandler PropertyChanged;
         private void NotifyPropertyChanged([CallerMemberName] string propertyName = "")

@@ -28,7 +28,7 @@ namespace CustomMediaTool3
         private MediaInfo currentMedia = new MediaInfo();
         private DispatchObservableCollection<MediaInfo> allMedias;
         private string deviceID;
-        private int userMedaNum;
+        private int userMediaNum;
         private string mediaVersion;
         private DispatchObservableCollection<string> formatVersions = new DispatchObservableCollection<string>();
         private string dotPaperFilePath;
@@ -178,15 +178,15 @@ namespace CustomMediaTool3
             }
         }
 
-        public int UserMedaNum
+        public int UserMediaNum
         {
-            get { return userMedaNum; }
+            get { return userMediaNum; }
             set
             {
-                if (value.Equals(this.userMedaNum))
+                if (value.Equals(this.userMediaNum))
                     return;
-                userMedaNum = value;
-                OnPropertyChanged("UserMedaNum");
+                userMediaNum = value;
+                OnPropertyChanged("UserMediaNum");
             }
         }
 
@@ -253,7 +253,7 @@ namespace CustomMediaTool3
         }
 
         #region メッセージ
-        public string Messsage
+        public string Message
         {
             get;
             set;
@@ -1007,7 +1007,7 @@ namespace CustomMediaTool3
             media.IsUserEdit = true;
 
             this.allMedias.Add(media);
-            this.UserMedaNum++;
+            this.UserMediaNum++;
         }
 
         /// <summary>独自拡張Iccプロファイル紙を追加コマンド</summary>
@@ -1071,7 +1071,7 @@ namespace CustomMediaTool3
             media.IsUserEdit = true;
 
             this.allMedias.Add(media);
-            this.UserMedaNum++;
+            this.UserMediaNum++;
         }
 
         /// <summary>紙の削除コマンド</summary>
