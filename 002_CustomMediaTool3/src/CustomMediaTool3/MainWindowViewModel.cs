@@ -454,8 +454,8 @@ namespace CustomMediaTool3
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(obj); i++)
             {
                 var child = VisualTreeHelper.GetChild(obj, i);
-                var tmp = child as FrameworkElement;
-                if (child != null && child is T && tmp != null && tmp.Name == name)
+                var element = child as FrameworkElement;
+                if (child != null && child is T && element != null && element.Name == name)
                 {
                     return (T)child;
                 }
@@ -1425,13 +1425,13 @@ namespace CustomMediaTool3
             // The temp folder is emptied before extraction, so files left over from a previously
             // opened package cannot be mixed into this one. Its files are moved aside until the next
             // open, and put back if this package fails to open, as the list still shown uses them.
-            var fi = new DirectoryInfo(TempPath);
+            var tempDir = new DirectoryInfo(TempPath);
             string prevpath = TempPath.TrimEnd('\\') + "_Prev";
             if (Directory.Exists(prevpath))
             {
                 Directory.Delete(prevpath, true);
             }
-            if (fi.Exists)
+            if (tempDir.Exists)
             {
                 Directory.Move(TempPath.TrimEnd('\\'), prevpath);
             }
