@@ -25,7 +25,7 @@ namespace CustomMediaTool3
 				}
 				else
 				{
-					pList.Add(current.Key, (dynamic)current.Value);
+					pList.Add(current.Key, current.Value);
 				}
 			}
 			return pList;

@@ -13,9 +13,9 @@ namespace BaseLibrary.Common
         public static HSVColor ToHSV(this Color c)
         {
             // https://ja.wikipedia.org/wiki/HSV%E8%89%B2%E7%A9%BA%E9%96%93#%E7.9B.B8.E4.BA.92.E5.A4.89.E6.8F.9B
-            var r = (float)c.R / 255f;
-            var g = (float)c.G / 255f;
-            var b = (float)c.B / 255f;
+            var r = c.R / 255f;
+            var g = c.G / 255f;
+            var b = c.B / 255f;
 
             var max = new float[] { r, g, b }.Max();
             var min = new float[] { r, g, b }.Min();
