@@ -10,13 +10,13 @@ namespace BaseLibrary.Common
     {
         public void Add(TKey key, TValue value)
         {
-            List<TValue> _value;
-            if (TryGetValue(key, out _value) == false)
+            List<TValue> values;
+            if (TryGetValue(key, out values) == false)
             {
-                _value = new List<TValue>();
-                Add(key, _value);
+                values = new List<TValue>();
+                Add(key, values);
             }
-            _value.Add(value);
+            values.Add(value);
         }
     }
 }
