@@ -473,15 +473,15 @@ namespace CustomMediaTool3
         private void Apply(object[] parameter)
         {
             // Parameter slots follow the view's MultiBinding order: [0] enabled, [1] base type,
-            // [2] ID, [4]-[6] C/M/Y ink, [7] base ID, [8] ICC path, [9] the names grid. Slot [3]
-            // is not read, and paper length is parsed from the constant "0".
+            // [2] ID, [4]-[6] Draft/Normal/Quality ink duty, [7] base ID, [8] ICC path, [9] the
+            // names grid. Slot [3] is not read, and paper length is parsed from the constant "0".
             bool? use = (bool?)parameter[0];
             bool? isBaseMedia = (bool?)parameter[1];
             string idText = (string)parameter[2];
             string paperLengthText = "0";
-            string inkc = (string)parameter[4];
-            string inkm = (string)parameter[5];
-            string inky = (string)parameter[6];
+            string draftText = (string)parameter[4];
+            string normalText = (string)parameter[5];
+            string qualityText = (string)parameter[6];
             int baseid = (int)parameter[7];
             string iccpath = (string)parameter[8];
 
@@ -500,20 +500,20 @@ namespace CustomMediaTool3
             {
                 paperlen = 0;
             }
-            int c;
-            if (!int.TryParse(inkc, out c))
+            int draft;
+            if (!int.TryParse(draftText, out draft))
             {
-                c = 0;
+                draft = 0;
             }
-            int m;
-            if (!int.TryParse(inkm, out m))
+            int normal;
+            if (!int.TryParse(normalText, out normal))
             {
-                m = 0;
+                normal = 0;
             }
-            int y;
-            if (!int.TryParse(inky, out y))
+            int quality;
+            if (!int.TryParse(qualityText, out quality))
             {
-                y = 0;
+                quality = 0;
             }
 
             var media = this.CurrentMedia;
@@ -550,17 +550,17 @@ namespace CustomMediaTool3
             {
                 if (media.InkDuty.Count == 0)
                 {
-                    media.InkDuty.Add(c);
-                    media.InkDuty.Add(m);
-                    media.InkDuty.Add(y);
+                    media.InkDuty.Add(draft);
+                    media.InkDuty.Add(normal);
+                    media.InkDuty.Add(quality);
                 }
                 else
                 {
                     // This assumes an existing InkDuty always has three slots, which LoadMediaList
                     // guarantees.
-                    media.InkDuty[0] = c;
-                    media.InkDuty[1] = m;
-                    media.InkDuty[2] = y;
+                    media.InkDuty[0] = draft;
+                    media.InkDuty[1] = normal;
+                    media.InkDuty[2] = quality;
                 }
                 media.PaperLength = paperlen;
                 media.BaseMediaID = baseid;
