@@ -1260,7 +1260,7 @@ namespace CustomMediaTool3
                     if (plistInfo.ContainsKey("InkDuty"))
                     {
                         var v = plistInfo["InkDuty"];
-                        int? draft = null; ;
+                        int? draft = null;
                         int? normal = null;
                         int? quality = null;
                         if (v.ContainsKey("Draft"))
